@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class CFX_Demo_RotateCamera : MonoBehaviour {
+	public Transform rotationCenter;
+	public float speed = 30;
+	
+	/// <summary>
+	/// Static, so this one flag pauses or resumes every rotating camera at once.
+	/// </summary>
+	public static bool rotating = true;
+	
+	// Update is called once per frame
+	void Update () {
+		if(rotating)
+			transform.RotateAround(rotationCenter.position, Vector3.up, speed * Time.deltaTime);
+	}
+}
