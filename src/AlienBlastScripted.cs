@@ -55,7 +55,7 @@ public class AlienBlastScripted : MonoBehaviour
     }
     void DestroySelf()
     {
-        TheGamePoolManager.PutObjectInPool((int)TheGamePoolManager.PoolIndex.AlienBlast, this.gameObject);
+        TheGamePoolManager.PutObjectInPool((int)TheGamePoolManager.PoolPropertyIndex.ALIENBLAST, this.gameObject);
     }
 	
 	void Update () 

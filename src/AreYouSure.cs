@@ -15,7 +15,7 @@ public class AreYouSure : MonoBehaviour
     {
         // Reset on each enable so text from an earlier purchase is not appended to.
         messageText.text = actualMessage;
-        if (ShopScreenAndManager.currentlyBuying == ShopScreenAndManager.ProductType.Weapon)
+        if (ShopScreenAndManager.currentlyBuying == ShopScreenAndManager.ProductType.Weapons)
         {
             string message = " ";
 
@@ -70,7 +70,7 @@ public class AreYouSure : MonoBehaviour
                 {
 
                     CommonCoinsUpdater.Instance.PlayBtnClickSound();
-                    if (ShopScreenAndManager.currentlyBuying == ShopScreenAndManager.ProductType.Weapon)
+                    if (ShopScreenAndManager.currentlyBuying == ShopScreenAndManager.ProductType.Weapons)
                     {                        
 
                         // Buy deducts the coins and saves them; the weapon data is then saved and

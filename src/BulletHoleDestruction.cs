@@ -24,7 +24,7 @@ public class BulletHoleDestruction : MonoBehaviour {
     void Destruct()
     {
 
-        TheGamePoolManager.PutObjectInPool((int)TheGamePoolManager.PoolIndex.BulletHole, this.gameObject);
+        TheGamePoolManager.PutObjectInPool((int)TheGamePoolManager.PoolPropertyIndex.BULLETHOLE, this.gameObject);
     }
 
 

@@ -32,6 +32,15 @@ public class CommonCoinsUpdater : MonoBehaviour
             AllCoinsText[i].text = setText;
         }
     }
+    System.Collections.IEnumerator AllocateIAd()
+    {
+        // Waits, as UpdateCoinsText does, until Constants.Start has made the weapon data.
+        yield return new WaitForSeconds(0.1f);
+        if (!Constants.Instance.weaponsData.isIAdRemoved)
+        {
+            AdvertisementHandler.ShowAds();
+        }
+    }
     public void RemoveID()
     {
         Constants.Instance.weaponsData.RemoveId();

@@ -64,7 +64,7 @@ public class FloodCreationAndManager : MonoBehaviour {
 
     void CreateTeleportationParticle(Vector3 pos, int MonsterIndex)
     {
-        GameObject TelePort = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolIndex.TeleportationEffect, false);
+        GameObject TelePort = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.FLOODTELEPORTPARTICLE, false);
         TelePort.transform.position = pos;
         TelePort.SetActive(true);
 

@@ -23,6 +23,10 @@ public class LoadingScreen : MonoBehaviour {
 		Application.LoadLevel("LoadingScreen");
 	}
 	
+	void Update () {
+		ProcessProgress(loadingOperation.progress);
+	}
+	
 	void ProcessProgress(float progress)
 	{
 		// Example: a progress of 0.42 shows "Loading (42)".

@@ -212,6 +212,14 @@ public class ShootingController : MonoBehaviour
                 }
 
             }
+            else if (tag == "BARRELS_AND_BOX")
+            {
+                shootingActivity.ActivityBarrel(rayCastHit, PlayerTransform.position);
+            }
+            else
+            {
+                shootingActivity.ActivityOthers(rayCastHit, PlayerTransform.position);
+            }
         }
     }
 

@@ -280,8 +280,8 @@ public class WeaponSelectionScreen : MonoBehaviour {
 		
 		print(currentWpnGui.weaponType);
 		
-		// NORMAL always counts as unlocked and never shows a price.
-		if (currentWpnGui.weaponType==WeaponsData.WeaponTypeForMenu.NORMAL)
+		// PHOTON always counts as unlocked and never shows a price.
+		if (currentWpnGui.weaponType==WeaponsData.WeaponTypeForMenu.PHOTON)
 		{
 			
 			
