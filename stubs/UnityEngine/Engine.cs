@@ -217,7 +217,8 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in pending)
                     if (!mb.started && mb.enabled && Alive(mb)) { mb.started = true; Call(mb, "Start"); }
             }
-            foreach (MonoBehaviour mb in Behaviours().Where(m => m.started).ToList())
+            // A behaviour enabled during Update gets its first Update next frame, as in Unity.
+            foreach (MonoBehaviour mb in Behaviours().Where(m => m.started && m.enabled).ToList())
                 if (mb.enabled && Alive(mb)) Call(mb, "Update");
             foreach (InvokeEntry i in invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToList())
             {
