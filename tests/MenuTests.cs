@@ -229,7 +229,7 @@ public class MenuTests : GameTest
     {
         Start("MainMenuScreen");
         Host.Wait(0.5f);
-        Assert.Matches("Ads: banner set up(.|\n)*ChartBoost: initialised", Output.ToString());
+        Assert.Matches("Ads: banner set up(.|\n)*Ads: banner hidden(.|\n)*ChartBoost: initialised", Output.ToString());
         Assert.True(AdvertisementHandler.IsShown);
         Assert.DoesNotContain("ChartBoost: interstitial cached", Output.ToString());
         Host.Wait(0.6f);
