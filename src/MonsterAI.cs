@@ -261,7 +261,7 @@ public class MonsterAI : MonoBehaviour
     bool canGoForward(int randomDelay)
     {
         if (Random.Range(0, randomDelay) != 0) return true;
-        if (Physics.Linecast(myTransform.position, MonsterAIParametersAndCommunication.MainPlayer.position))
+        if (Physics.Linecast(myTransform.position, MonsterAIParametersAndCommunication.MainPlayer.position, forwardCheckPathLayerFilter))
         {
             return false;
         }

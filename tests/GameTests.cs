@@ -302,9 +302,15 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_MonsterSlamKnocksThePlayerDown()
+    public void G9_MonstersShootAndSlamKnocksThePlayerDown()
     {
         QuietLevel();
+        MonsterAI shooter = Monster(Kind.ALIEN_03, 0, 15);
+        WaitUntil(() => Engine.All<Transform>().Any(t => t.name == "MonsterBullet"), 40);
+        Transform shot = Engine.All<Transform>().First(t => t.name == "MonsterBullet");
+        Assert.Equal(shooter.GetComponent<AttackMethods>().monsterWeapons_04.RightFinger.position, shot.position);
+        Assert.True(shooter.animation.IsPlaying("attack1") || shooter.animation.IsPlaying("attack2"));
+        TheGamePoolManager.PutObjectInPool(shooter.gameObject);
         ClipSpy spy = Player.gameObject.AddComponent<ClipSpy>();
         Monster(Kind.ALIEN_04, 0, 3);
         WaitUntil(() => PlayerController.Instance.currentPlayerProperties.currentHealth < 100, 40);
@@ -324,7 +330,7 @@ public class GameTests : GameTest
         Damage(m, Hit.GROUNDENERGY);
         int score = (int)m.MaxHealth;
         PlayerController player = PlayerController.Instance;
-        // No script of the game calls the player's damage entry yet, so the test does.
+        // Nothing in the game calls the player's damage entry, so the test does.
         player.AquireDamageReferenced(60);
         Assert.Equal(0.4f, GameObject.Find("HealthBarMain").transform.localScale.x, 3);
         Host.Wait(0.7f);
@@ -342,7 +348,8 @@ public class GameTests : GameTest
         Assert.Equal("1", over.KillsText.text);
         Assert.Equal(score.ToString(), over.BestScoreText.text);
         Host.Tap("Replay");
-        Assert.Equal("LoadingScreen", Application.loadedLevelName);
+        Host.Wait(0.3f);
+        Assert.Equal("MainGameScene", Application.loadedLevelName);
         PlayerPrefs.FilePath = PrefsFile;
         Assert.Equal(score, new ScoreGroup(ScoreGroup.AreaCode.Area1).HighestScore);
     }
@@ -375,8 +382,8 @@ public class GameTests : GameTest
         Host.AppPause(false);
         Assert.True(screen.activeSelf);
         Host.Tap("Replay");
-        Assert.Equal("LoadingScreen", Application.loadedLevelName);
-        Assert.Equal("MainGameScene", typeof(LoadingScreen).GetField("LevelToLoad", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+        Host.Wait(0.3f);
+        Assert.Equal("MainGameScene", Application.loadedLevelName);
         Assert.True(Constants.Instance.FullMap);
 
         foreach (var (button, index) in new[] { ("Home", 0), ("LevelScreen", 1) })
@@ -385,9 +392,9 @@ public class GameTests : GameTest
             CameraMovement.DefaultScreenIndex = 5;
             Host.Tap("PauseButton");
             Host.Tap(button);
-            Assert.Equal("LoadingScreen", Application.loadedLevelName);
-            Assert.Equal("MainMenuScreen", typeof(LoadingScreen).GetField("LevelToLoad", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
-            Assert.Equal(index, CameraMovement.DefaultScreenIndex);
+            Host.Wait(0.3f);
+            Assert.Equal("MainMenuScreen", Application.loadedLevelName);
+            Assert.Equal(CameraMovement.Instance.screens[index], CameraMovement.currentScreenAndProperty);
             Assert.Equal(1f, Time.timeScale);
             Assert.False(Constants.Instance.FullMap);
         }
