@@ -64,7 +64,7 @@ public static class Host
             foreach (Camera cam in Engine.All<Camera>().Where(c => c.enabled).OrderByDescending(c => c.depth))
             {
                 Vector3 s = cam.WorldToScreenPoint(col.bounds.center);
-                if (s.z <= 0 || s.x < 0 || s.x > Screen.width || s.y < 0 || s.y > Screen.height) continue;
+                if (!InView(s)) continue;
                 if (Physics.Raycast(cam.ScreenPointToRay(s), out RaycastHit hit, 1000f, 1 << go.layer) && hit.collider == col)
                     return new Vector2(s.x, s.y);
             }
@@ -72,6 +72,8 @@ public static class Host
         Console.WriteLine("not on screen: " + name);
         return null;
     }
+
+    static bool InView(Vector3 s) { return s.z > 0 && s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height; }
 
     static Touch T(int finger, Vector2 pos, TouchPhase phase, Vector2 delta = default)
     {
@@ -153,7 +155,9 @@ public static class Host
         if (Constants.Instance && Constants.Instance.coinsData != null) lines.Add("coins: " + Constants.Instance.coinsData.TotalCoins);
         if (GameOverAndScore.Instance) lines.Add("score: " + GameOverAndScore.Instance.CurrentLevelScore + ", kills: " + GameOverAndScore.Instance.EnemiesKilled);
         if (PlayerController.Instance) lines.Add("health: " + PlayerController.Instance.currentPlayerProperties.currentHealth);
-        foreach (TextMesh t in Engine.All<TextMesh>()) if (!string.IsNullOrEmpty(t.text)) lines.Add(t.name + ": " + t.text.Replace("\n", " "));
+        foreach (TextMesh t in Engine.All<TextMesh>())
+            if (!string.IsNullOrEmpty(t.text) && Engine.All<Camera>().Any(c => c.enabled && InView(c.WorldToScreenPoint(t.transform.position))))
+                lines.Add(t.name + ": " + t.text.Replace("\n", " "));
         foreach (string g in GUILayout.Drawn) lines.Add("gui " + g);
         return string.Join(Environment.NewLine, lines);
     }
