@@ -12,5 +12,7 @@ public static class Program
         {
             if (!Host.Execute(line)) break;
         }
+        // As Unity does when the player quits.
+        UnityEngine.PlayerPrefs.Save();
     }
 }

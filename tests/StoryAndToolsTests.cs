@@ -165,6 +165,7 @@ public class StoryAndToolsTests : GameTest
         Assert.Equal(6, combined.sharedMesh.vertexCount);
         Assert.Equal(new[] { 0, 0, 0, 1, 1, 1 }, combined.sharedMesh.boneWeights.Select(w => w.boneIndex0));
         Assert.Equal(new Vector2(0.5f, 1f), combined.sharedMesh.uv[1]);
+        Assert.Equal(new Vector2(0.5f, 0f), combined.sharedMesh.uv[3]);
         Assert.Equal(new Vector2(1f, 1f), combined.sharedMesh.uv[4]);
         Assert.Equal(128, combined.sharedMaterial.mainTexture.width);
     }
