@@ -41,7 +41,7 @@ namespace UnityEngine
         static GameObject CopyTree(GameObject source, Transform parent, Dictionary<object, object> map)
         {
             GameObject copy = new GameObject(source.name) { tag = source.tag, layer = source.layer, isStatic = source.isStatic };
-            copy.activeSelfValue = parent == null ? source.activeSelf : source.activeSelf;
+            copy.activeSelfValue = source.activeSelf;
             if (parent != null) { copy.transform.parentTransform = parent; parent.children.Add(copy.transform); }
             copy.transform.localPosition = source.transform.localPosition;
             copy.transform.localRotation = source.transform.localRotation;
@@ -54,7 +54,6 @@ namespace UnityEngine
                 copy.components.Add(n);
                 map[c] = n;
             }
-            if (parent != null) copy.activeSelfValue = source.activeSelf;
             foreach (Transform child in source.transform.children.ToList()) CopyTree(child.gameObject, copy.transform, map);
             return copy;
         }

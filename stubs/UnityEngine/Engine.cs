@@ -102,24 +102,22 @@ namespace UnityEngine
         internal static void ActivationChanged(GameObject root, bool nowActive)
         {
             if (building > 0 || root.InPrefab) return;
-            foreach (Transform t in root.transform.Descendants(true))
+            foreach (Component c in root.AllComponents())
             {
-                GameObject go = t.gameObject;
-                if (go.activeInHierarchy != nowActive) continue;
-                foreach (Component c in go.AllComponents())
+                if (nowActive)
                 {
-                    if (nowActive)
-                    {
-                        if (!c.awoken) AwakeComponent(c);
-                        else { c.OnEngineEnable(); if (c is MonoBehaviour mb && mb.enabled) Call(mb, "OnEnable"); }
-                    }
-                    else if (c is MonoBehaviour mb)
-                    {
-                        if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
-                        routines.RemoveAll(r => r.owner == (object)mb);
-                    }
+                    if (!c.awoken) AwakeComponent(c);
+                    else { c.OnEngineEnable(); if (c is MonoBehaviour mb && mb.enabled) Call(mb, "OnEnable"); }
+                }
+                else if (c is MonoBehaviour mb)
+                {
+                    if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
+                    routines.RemoveAll(r => r.owner == (object)mb);
                 }
             }
+            // Children that are inactive themselves stay as they were.
+            foreach (Transform child in root.transform.children.ToList())
+                if (child.gameObject.activeSelf && !child.gameObject.destroyed) ActivationChanged(child.gameObject, nowActive);
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int args)
