@@ -77,7 +77,7 @@ public static class Host
 
     static Touch T(int finger, Vector2 pos, TouchPhase phase, Vector2 delta = default)
     {
-        return new Touch { fingerId = finger, position = pos, phase = phase, deltaPosition = delta, deltaTime = Frame, tapCount = 1 };
+        return new Touch { fingerId = finger, position = pos, phase = phase, deltaPosition = delta };
     }
 
     public static void Tap(string name)

@@ -16,7 +16,6 @@ namespace UnityEngine
         {
             get { return Engine.All<Camera>().Where(c => c.enabled && c.tag == "MainCamera").OrderBy(c => c.depth).FirstOrDefault(); }
         }
-        public static Camera[] allCameras { get { return Engine.All<Camera>().Where(c => c.enabled).ToArray(); } }
 
         public Ray ScreenPointToRay(Vector3 position)
         {
@@ -53,7 +52,6 @@ namespace UnityEngine
         bool ownMaterial;
         public int lightmapIndex = -1;
         public Vector4 lightmapTilingOffset;
-        public bool isVisible { get; internal set; }
         public Material material
         {
             get
@@ -86,7 +84,6 @@ namespace UnityEngine
     {
         public Texture texture;
         public Rect pixelInset;
-        public Color color = Color.white;
         // The inset is in pixels from the point the transform gives in screen fractions.
         public Rect GetScreenRect()
         {
@@ -139,7 +136,6 @@ namespace UnityEngine
     public struct CombineInstance
     {
         public Mesh mesh;
-        public int subMeshIndex;
         public Matrix4x4 transform;
     }
 
@@ -180,21 +176,17 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1f, volume = 1f;
-        public bool loop, playOnAwake;
         float played;
         public bool isPlaying { get; private set; }
         public void Play() { if (clip == null) return; isPlaying = true; played = 0f; }
         public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
-        internal override void OnEngineEnable() { if (playOnAwake) Play(); }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) { }
         internal void Tick(float dt)
         {
             if (!isPlaying) return;
             played += dt * Mathf.Abs(pitch);
-            if (!loop && played >= clip.length) isPlaying = false;
+            if (played >= clip.length) isPlaying = false;
         }
     }
 
@@ -203,7 +195,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length = 1f;
-        public WrapMode wrapMode;
     }
 
     public class AnimationState
@@ -219,21 +210,15 @@ namespace UnityEngine
     public class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> states = new List<AnimationState>();
-        public AnimationClip clip;
-        public bool playAutomatically = true;
-        public WrapMode wrapMode;
 
         public void AddClip(AnimationClip clip, string newName)
         {
             states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { name = newName, clip = clip, wrapMode = clip.wrapMode });
+            states.Add(new AnimationState { name = newName, clip = clip });
         }
-        public AnimationClip GetClip(string name) { return this[name]?.clip; }
         public AnimationState this[string name] { get { return states.FirstOrDefault(s => s.name == name); } }
-        public int GetClipCount() { return states.Count; }
         public bool isPlaying { get { return states.Any(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-        public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation)
         {
             AnimationState state = this[animation];
@@ -248,15 +233,13 @@ namespace UnityEngine
         public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; } }
         public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
-        internal override void OnEngineEnable() { if (playAutomatically && clip != null && this[clip.name] != null) Play(clip.name); }
         internal void Tick(float dt)
         {
             if (!enabled) return;
             foreach (AnimationState s in states.Where(s => s.enabled))
             {
                 s.time += dt * s.speed;
-                WrapMode mode = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-                if ((mode == WrapMode.Default || mode == WrapMode.Once) && s.time >= s.length) { s.enabled = false; s.time = 0f; }
+                if ((s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once) && s.time >= s.length) { s.enabled = false; s.time = 0f; }
             }
         }
     }
@@ -291,27 +274,24 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool enableEmission = true, playOnAwake = true, loop;
+        public bool enableEmission = true;
         public float duration = 1f;
         float time;
         public bool isPlaying { get; private set; }
-        public void Play() { Play(true); }
         public void Play(bool withChildren)
         {
             foreach (ParticleSystem p in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }) { p.isPlaying = true; p.time = 0f; }
         }
-        public void Stop() { isPlaying = false; }
-        public bool IsAlive() { return IsAlive(true); }
         public bool IsAlive(bool withChildren)
         {
             return withChildren ? GetComponentsInChildren<ParticleSystem>().Any(p => p.isPlaying) : isPlaying;
         }
-        internal override void OnEngineEnable() { if (playOnAwake) { isPlaying = true; time = 0f; } }
+        internal override void OnEngineEnable() { isPlaying = true; time = 0f; }
         internal void Tick(float dt)
         {
             if (!isPlaying) return;
             time += dt;
-            if (!loop && time >= duration) isPlaying = false;
+            if (time >= duration) isPlaying = false;
         }
     }
 

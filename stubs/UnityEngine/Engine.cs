@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        class InvokeEntry { public MonoBehaviour target; public string method; public float time, repeat; }
+        class InvokeEntry { public MonoBehaviour target; public string method; public float time; }
         class Routine { public MonoBehaviour owner; public string name; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public int frame; public Coroutine handle; }
 
         static readonly List<GameObject> objects = new List<GameObject>();
@@ -29,7 +29,6 @@ namespace UnityEngine
         static string pendingAsyncScene;
 
         public static string LoadedScene { get; private set; }
-        public static int LoadedIndex { get; private set; }
         public static float FrameTime = 1f / 30f;
 
         public static void RegisterScene(string name, Action build) { scenes.RemoveAll(s => s.Key == name); scenes.Add(new KeyValuePair<string, Action>(name, build)); }
@@ -50,7 +49,7 @@ namespace UnityEngine
             if (index < 0) { Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
             foreach (GameObject go in objects.ToList())
                 if (go.transform.parent == null && !go.persistent && !go.isPrefab && !go.destroyed) DestroyNow(go);
-            LoadedScene = name; LoadedIndex = index;
+            LoadedScene = name;
             int first = objects.Count;
             building++;
             try { scenes[index].Value(); } finally { building--; }
@@ -157,12 +156,11 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours().ToList()) Call(mb, name, arg);
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
-            invokes.Add(new InvokeEntry { target = target, method = method, time = Time.time + delay, repeat = repeat });
+            invokes.Add(new InvokeEntry { target = target, method = method, time = Time.time + delay });
         }
         internal static void CancelInvoke(MonoBehaviour target, string method) { invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour target, string method) { return invokes.Any(i => i.target == (object)target && i.method == method); }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
         {
@@ -223,7 +221,6 @@ namespace UnityEngine
                 if (!invokes.Contains(i)) continue;
                 invokes.Remove(i);
                 if (i.target.destroyed) continue;
-                if (i.repeat >= 0) { i.time += Math.Max(i.repeat, 0.0001f); invokes.Add(i); }
                 MethodInfo m = FindMethod(i.target.GetType(), i.method, 0);
                 if (m == null) { Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called."); continue; }
                 try { m.Invoke(i.target, null); } catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
@@ -267,7 +264,6 @@ namespace UnityEngine
                 visible.TryGetValue(r, out bool was);
                 if (now == was) continue;
                 visible[r] = now;
-                r.isVisible = now;
                 Send(r.gameObject, now ? "OnBecameVisible" : "OnBecameInvisible", null, false);
             }
         }
@@ -308,33 +304,29 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class Coroutine : YieldInstruction { internal bool done; }
     public sealed class WaitForSeconds : YieldInstruction { internal float seconds, until; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } public float progress { get; internal set; } public bool allowSceneActivation = true; }
+    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } public float progress { get; internal set; } }
 
     public static class Time
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = 0.02f;
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt; deltaTime = dt * timeScale; time += deltaTime; realtimeSinceStartup += dt;
+            deltaTime = dt * timeScale; time += deltaTime; realtimeSinceStartup += dt;
         }
-        internal static void ResetClock() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; }
+        internal static void ResetClock() { time = deltaTime = realtimeSinceStartup = 0f; frameCount = 0; timeScale = 1f; }
     }
 
     public static class Application
     {
-        public static bool isQuitting { get; private set; }
         public static string loadedLevelName { get { return Engine.LoadedScene; } }
-        public static int loadedLevel { get { return Engine.LoadedIndex; } }
         public static void LoadLevel(string name) { Engine.RequestLoad(name); }
         public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLoadAsync(name); }
-        public static void Quit() { isQuitting = true; Debug.Log("Application.Quit"); }
+        public static void Quit() { Debug.Log("Application.Quit"); }
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
     }
 
@@ -362,28 +354,23 @@ namespace UnityEngine
                     string[] p = line.Split('\t');
                     if (p.Length != 3) continue;
                     string key = Unescape(p[1]), v = Unescape(p[2]);
-                    values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+                    values[key] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
                 }
             }
         }
         static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n"); }
         static string Unescape(string s) { return s.Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\\\", "\\"); }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        public static string GetString(string key) { return values.TryGetValue(key, out object v) && v is string s ? s : ""; }
         public static void Save()
         {
             if (path == null) return;
-            File.WriteAllLines(path, values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t"
+            File.WriteAllLines(path, values.Select(kv => (kv.Value is int ? "i" : "s") + "\t" + Escape(kv.Key) + "\t"
                 + Escape(Convert.ToString(kv.Value, CultureInfo.InvariantCulture))));
         }
     }

@@ -11,8 +11,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position, deltaPosition;
-        public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -39,8 +37,6 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
         public static Touch[] touches { get { return touchList.ToArray(); } }
-        public static int touchCount { get { return touchList.Length; } }
-        public static Touch GetTouch(int index) { return touchList[index]; }
 
         // Host side: the state for the next frame.
         public static void SetMouseButton(int button, bool held, Vector3 position)
@@ -87,7 +83,6 @@ namespace UnityEngine
             PressedButton = null;
             return true;
         }
-        public static void Label(string text, params GUILayoutOption[] options) { drawing.Add("label: " + text); }
         public static void Space(float pixels) { }
         internal static void BeginFrame() { drawing = new List<string>(); Drawn = drawing; }
         internal static void EndFrame() { PressedButton = null; }

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
     public struct RaycastHit
@@ -19,7 +18,6 @@ namespace UnityEngine
         public float distance;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public struct LayerMask
@@ -33,7 +31,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public bool isTrigger;
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
         internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
         internal virtual Vector3 LocalSize { get { return Vector3.one; } }
         public Bounds bounds
@@ -101,8 +98,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool isKinematic;
-        public bool useGravity = true;
-        public Vector3 velocity;
     }
 
     public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -113,7 +108,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return collider.gameObject; } }
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
-        public Vector3 moveDirection { get; internal set; }
     }
 
     public class CharacterController : Collider
@@ -142,7 +136,7 @@ namespace UnityEngine
             isGrounded = ground != null;
             if (ground == null) return CollisionFlags.None;
             transform.position += new Vector3(0, top - after.min.y, 0);
-            var hit = new ControllerColliderHit { collider = ground, point = new Vector3(transform.position.x, top, transform.position.z), normal = Vector3.up, moveDirection = motion.normalized };
+            var hit = new ControllerColliderHit { collider = ground, point = new Vector3(transform.position.x, top, transform.position.z), normal = Vector3.up };
             Engine.Send(gameObject, "OnControllerColliderHit", hit, false);
             return CollisionFlags.Below;
         }
