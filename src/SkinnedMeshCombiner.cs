@@ -87,16 +87,16 @@ public class SkinnedMeshCombiner : MonoBehaviour {
         int offset = 0;
         for (int i = 0; i < updatedUvs.Length; i++)
         {
-            if (i >= UVStartIndices[UVCurrentIndex] + offset)
-            {
-                offset += UVStartIndices[UVCurrentIndex];
-                UVCurrentIndex++;
-            }
-
             // Maps each UV into the atlas rectangle of its source mesh: u 0.5 in rect x 0.25 to
             // 0.5 gives 0.375.
             updatedUvs[i].x = Mathf.Lerp(UVChangers[UVCurrentIndex].xMin, UVChangers[UVCurrentIndex].xMax, uvs[i].x);
             updatedUvs[i].y = Mathf.Lerp(UVChangers[UVCurrentIndex].yMin, UVChangers[UVCurrentIndex].yMax, uvs[i].y);
+
+            if (i + 1 >= UVStartIndices[UVCurrentIndex] + offset)
+            {
+                offset += UVStartIndices[UVCurrentIndex];
+                UVCurrentIndex++;
+            }
         }
         Material mat = new Material(Shader.Find("Diffuse"));
         mat.mainTexture = texture;
