@@ -110,8 +110,8 @@ public class GameTests : GameTest
     public void G2_FloodSendsMonstersWhileTheShipIsParked()
     {
         Level(0.5f);
-        SpaceShipMovement ship = UnityEngine.Object.FindObjectOfType<SpaceShipMovement>();
-        FloodCreationAndManager flood = UnityEngine.Object.FindObjectOfType<FloodCreationAndManager>();
+        SpaceShipMovement ship = (SpaceShipMovement)UnityEngine.Object.FindObjectOfType(typeof(SpaceShipMovement));
+        FloodCreationAndManager flood = (FloodCreationAndManager)UnityEngine.Object.FindObjectOfType(typeof(FloodCreationAndManager));
         Vector3[] points = SpaceShipMovement.StringToVectorArray(ship.TranslationDataofLevel[0]);
         Assert.False(flood.enabled);
         WaitUntil(() => flood.enabled, 10);

@@ -43,7 +43,7 @@ namespace UnityEngine
         public static int width = 1024, height = 768;
         public static int sleepTimeout;
     }
-    public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public class Renderer : Component
     {
@@ -166,7 +166,7 @@ namespace UnityEngine
     public static class StaticBatchingUtility { public static void Combine(GameObject staticBatchRoot) { } }
     public static class Resources
     {
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true, progress = 1f }; }
+        public static void UnloadUnusedAssets() { }
         public static void UnloadAsset(Object assetToUnload) { }
     }
 

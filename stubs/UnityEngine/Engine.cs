@@ -13,12 +13,12 @@ namespace UnityEngine
     public static class Engine
     {
         class InvokeEntry { public MonoBehaviour target; public string method; public float time; }
-        class Routine { public MonoBehaviour owner; public string name; public Stack<IEnumerator> stack = new Stack<IEnumerator>(); public object wait; public int frame; public Coroutine handle; }
+        class Routine { public MonoBehaviour owner; public IEnumerator body; public float until; public int frame; }
 
         static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Routine> routines = new List<Routine>();
-        static readonly List<KeyValuePair<Object, float>> toDestroy = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> toDestroy = new List<Object>();
         static readonly List<KeyValuePair<string, Action>> scenes = new List<KeyValuePair<string, Action>>();
         static readonly Dictionary<Renderer, bool> visible = new Dictionary<Renderer, bool>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
@@ -111,7 +111,7 @@ namespace UnityEngine
                 else if (c is MonoBehaviour mb)
                 {
                     if (mb.awoken && mb.enabled) Call(mb, "OnDisable");
-                    routines.RemoveAll(r => r.owner == (object)mb);
+                    StopCoroutines(mb);
                 }
             }
             // Children that are inactive themselves stay as they were.
@@ -138,7 +138,7 @@ namespace UnityEngine
             object result;
             try { result = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null); }
             catch (TargetInvocationException e) { Debug.LogError(e.InnerException); return true; }
-            if (name == "Start" && result is IEnumerator routine) StartCoroutine((MonoBehaviour)c, routine, "Start");
+            if (name == "Start" && result is IEnumerator routine) StartCoroutine((MonoBehaviour)c, routine);
             return true;
         }
 
@@ -162,41 +162,22 @@ namespace UnityEngine
         }
         internal static void CancelInvoke(MonoBehaviour target, string method) { invokes.RemoveAll(i => i.target == (object)target && (method == null || i.method == method)); }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Routine r = new Routine { owner = owner, name = name, frame = Time.frameCount, handle = new Coroutine() };
-            r.stack.Push(routine);
+            Routine r = new Routine { owner = owner, body = routine, frame = Time.frameCount };
             routines.Add(r);
             Advance(r);
-            return r.handle;
         }
-        internal static void StopCoroutines(MonoBehaviour owner, string name) { routines.RemoveAll(r => r.owner == (object)owner && (name == null || r.name == name)); }
+        internal static void StopCoroutines(MonoBehaviour owner) { routines.RemoveAll(r => r.owner == (object)owner); }
 
-        static bool Ready(object wait)
-        {
-            if (wait is WaitForSeconds w) return Time.time >= w.until;
-            if (wait is Coroutine c) return c.done;
-            if (wait is AsyncOperation op) return op.isDone;
-            return true;
-        }
-
+        // Runs the routine to its next yield: null waits a frame, WaitForSeconds until that much game time has passed.
         static void Advance(Routine r)
         {
-            while (r.stack.Count > 0)
-            {
-                IEnumerator top = r.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { Debug.LogError(e); more = false; r.stack.Clear(); }
-                if (!more) { if (r.stack.Count > 0) r.stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
-                if (y is WaitForSeconds w) w.until = Time.time + w.seconds;
-                r.wait = y;
-                return;
-            }
-            r.handle.done = true;
-            routines.Remove(r);
+            bool more;
+            try { more = r.body.MoveNext(); }
+            catch (Exception e) { Debug.LogError(e); more = false; }
+            if (!more) { routines.Remove(r); return; }
+            r.until = r.body.Current is WaitForSeconds w ? Time.time + w.seconds : 0f;
         }
 
         static bool Alive(MonoBehaviour mb) { return !mb.destroyed && mb.gameObject != null && mb.gameObject.activeInHierarchy && !mb.gameObject.InPrefab; }
@@ -226,7 +207,7 @@ namespace UnityEngine
                 try { m.Invoke(i.target, null); } catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
             }
             foreach (Routine r in routines.ToList())
-                if (routines.Contains(r) && r.frame < Time.frameCount && Alive(r.owner) && Ready(r.wait)) Advance(r);
+                if (routines.Contains(r) && r.frame < Time.frameCount && Alive(r.owner) && Time.time >= r.until) Advance(r);
             foreach (MonoBehaviour mb in Behaviours().Where(m => m.started).ToList())
                 if (mb.enabled && Alive(mb)) Call(mb, "LateUpdate");
             foreach (Animation a in All<Animation>().ToList()) a.Tick(Time.deltaTime);
@@ -237,12 +218,12 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Behaviours().Where(m => m.started).ToList())
                 if (mb.enabled && Alive(mb)) Call(mb, "OnGUI");
             GUILayout.EndFrame();
-            foreach (var d in toDestroy.Where(d => d.Value <= Time.time).ToList()) { toDestroy.Remove(d); DestroyNow(d.Key); }
+            foreach (Object d in toDestroy.ToList()) { toDestroy.Remove(d); DestroyNow(d); }
             Input.EndFrame();
             if (pendingAsync != null)
             {
                 pendingAsync.progress = Math.Min(1f, pendingAsync.progress + 0.25f);
-                if (pendingAsync.progress >= 1f) { pendingLoad = pendingAsyncScene; pendingAsync.isDone = true; pendingAsync = null; }
+                if (pendingAsync.progress >= 1f) { pendingLoad = pendingAsyncScene; pendingAsync = null; }
             }
             if (pendingLoad != null) { string scene = pendingLoad; pendingLoad = null; LoadScene(scene); }
         }
@@ -268,7 +249,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void DestroyLater(Object obj, float delay) { if (obj) toDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + delay)); }
+        internal static void DestroyLater(Object obj) { if (obj) toDestroy.Add(obj); }
 
         internal static void DestroyNow(Object obj)
         {
@@ -296,15 +277,13 @@ namespace UnityEngine
             if (alone && c is MonoBehaviour mb && mb.awoken && mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
             if (c.awoken && c is MonoBehaviour) Call(c, "OnDestroy");
             c.destroyed = true;
-            if (c is MonoBehaviour m) { CancelInvoke(m, null); StopCoroutines(m, null); }
+            if (c is MonoBehaviour m) { CancelInvoke(m, null); StopCoroutines(m); }
             if (alone) c.gameObject.components.Remove(c);
         }
     }
 
-    public class YieldInstruction { }
-    public sealed class Coroutine : YieldInstruction { internal bool done; }
-    public sealed class WaitForSeconds : YieldInstruction { internal float seconds, until; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-    public class AsyncOperation : YieldInstruction { public bool isDone { get; internal set; } public float progress { get; internal set; } }
+    public sealed class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+    public class AsyncOperation { public float progress { get; internal set; } }
 
     public static class Time
     {
