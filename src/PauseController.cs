@@ -84,6 +84,7 @@ public class PauseController : MonoBehaviour {
 	    {
 	        UniversalLinker.Instance.PlayBtnClickSound() ;
 	        Time.timeScale = 1f;
+	        PlayerController.relativeTimeFactor = 1f;
 			LoadingScreen.LoadLevel(Application.loadedLevelName);
 	    }
 	
@@ -91,6 +92,7 @@ public class PauseController : MonoBehaviour {
 	    {
 	        UniversalLinker.Instance.PlayBtnClickSound() ;
 	        Time.timeScale = 1f;
+	        PlayerController.relativeTimeFactor = 1f;
 			CameraMovement.PreSetScreen(0) ;
 			LoadingScreen.LoadLevel("MainMenuScreen");
 			Constants.Instance.DestroyMapDelay() ;
@@ -100,6 +102,7 @@ public class PauseController : MonoBehaviour {
 	    {
 	        UniversalLinker.Instance.PlayBtnClickSound() ;
 	        Time.timeScale = 1f;
+	        PlayerController.relativeTimeFactor = 1f;
 			CameraMovement.PreSetScreen(1) ;
 			LoadingScreen.LoadLevel("MainMenuScreen");
 			Constants.Instance.DestroyMapDelay() ;

@@ -49,7 +49,7 @@ public class PlayerController : MonoBehaviour
 	
 	bool receivedGroundAttack = false ;
 	Vector3 groundAttackDirection ;
-	float groundAttackStartedAt ;
+	float groundAttackTimeTaken ;
 	float NormalY ;
 	float groundAttackFallTime = 2f ;
 	float groundAttackSpeed = 5f ;
@@ -278,7 +278,7 @@ public class PlayerController : MonoBehaviour
 
 		receivedGroundAttack = true;
 		groundAttackDirection = direction;
-		groundAttackStartedAt = Time.time ;
+		groundAttackTimeTaken = 0 ;
 		NormalY = mainObjHdl.transformLink.position.y ;
 		mainObjHdl.animtionLink["death02"].speed = 0.5f ;
 		mainObjHdl.animtionLink.CrossFade("death02");
@@ -290,7 +290,8 @@ public class PlayerController : MonoBehaviour
 	/// </summary>
 	void GroundAttackMovement()
 	{
-		float timeTaken = Time.time - groundAttackStartedAt ;
+		groundAttackTimeTaken += Time.deltaTime*relativeTimeFactor ;
+		float timeTaken = groundAttackTimeTaken ;
 		
 		float fallTimeFactor = timeTaken/groundAttackFallTime ;
 		float val = 0.5f;
@@ -327,7 +328,7 @@ public class PlayerController : MonoBehaviour
 	void GetUpPlayer()
 	{
 		mainObjHdl.animtionLink.CrossFade("get-up") ;
-		Invoke("EnablePlayer",2*relativeTimeFactor);
+		Invoke("EnablePlayer",2/relativeTimeFactor);
 	}
 
 	void EnablePlayer()

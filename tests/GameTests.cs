@@ -299,6 +299,27 @@ public class GameTests : GameTest
         Assert.Equal(0.02f, Time.timeScale);
         Host.Wait(1.5f);
         Assert.Equal(1f, Time.timeScale);
+
+        Host.Tap("TimeWrap");
+        Host.Tap("PauseButton");
+        Host.Tap("Replay");
+        Host.Wait(0.3f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, PlayerController.relativeTimeFactor);
+    }
+
+    [Fact]
+    public void KnockDownDuringTimeWarpTakesTheUsualRealTime()
+    {
+        QuietLevel();
+        MonsterAI slammer = Monster(Kind.ALIEN_04, 0, 3);
+        Host.Tap("TimeWrap");
+        slammer.GetComponent<AttackMethods>().monsterWeapons_04.CreateSlamParticleAndDamage();
+        Host.Wait(2.5f);
+        Assert.Equal(80f, PlayerController.Instance.currentPlayerProperties.currentHealth);
+        Assert.False(PlayerController.Instance.enabled);
+        Host.Wait(2);
+        Assert.True(PlayerController.Instance.enabled);
     }
 
     [Fact]
