@@ -51,6 +51,9 @@ public static partial class Scenes
         ps.MaxPrefab = Clips(Obj("Max", s[2]), 1f, clips).gameObject;
         ps.ZoePrefab = Clips(Obj("Zoe", s[2]), 1f, clips).gameObject;
         ps.Lock = Obj("Lock", s[2]);
+        // The bulk unlock is offered only while the lock shows; the first player, shown at start, is free.
+        pb[3].transform.parent = ps.Lock.transform;
+        ps.Lock.SetActive(false);
         ps.TextMesh_PlayerName = Text("PlayerName", s[2]);
         ps.TextMesh_Age = Text("Age", s[2]);
         ps.TextMesh_Bio = Text("Bio", s[2]);
@@ -75,6 +78,9 @@ public static partial class Scenes
         ws.CostIfPower = Text("PowerCost", ws.PowersIfPowers.transform);
         ws.AvailableTextIfPower = Text("Available", ws.PowersIfPowers.transform);
         ws.UnlockedIfUnlocked = Obj("UnlockedIfUnlocked", s[3]);
+        // BuyBox shows only with a price: a gun not yet bought, or a power.
+        wb[1].transform.parent = ws.CoinsIfNotUnlocked.transform;
+        Box("BuyBox", ws.PowersIfPowers.transform, wb[1].transform.localPosition, wb[1].transform.localScale);
 
         ShopScreenAndManager shop = s[4].gameObject.AddComponent<ShopScreenAndManager>();
         Buttons(s[4], 3, "Back", "RestorePurchase");

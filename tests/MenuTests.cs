@@ -106,6 +106,9 @@ public class MenuTests : GameTest
         Assert.False(ps.Lock.activeSelf);
         Assert.Equal(5000, Coins.TotalCoins);
         Assert.Equal(MonsterAIParametersAndCommunication.PlayerType.FEMALE, MenuScreenGUI.plrType);
+        Host.Tap("CharacterUnlockBox");
+        Host.Tap("Okay");
+        Assert.Equal(5000, Coins.TotalCoins);
         Host.Tap("Weapons");
         Assert.Equal("WeaponSelection", Shown);
     }
@@ -126,12 +129,15 @@ public class MenuTests : GameTest
         Host.Tap("BuyBox");
         Assert.True(ShopScreenAndManager.Instance.NotEnoughCoins.activeSelf);
         Host.Tap("Cancel");
-        Coins.TotalCoins = 6000;
+        Coins.TotalCoins = 12000;
         Host.Tap("Previous");
         Host.Tap("BuyBox");
         Assert.EndsWith("PHASER Gun\nfor 6000 coins ?", Label("Message"));
         Host.Tap("Okay");
         Assert.True(Weapons.isPhaserGunUnlocked && ws.UnlockedIfUnlocked.activeSelf);
+        Host.Tap("BuyBox");
+        Host.Tap("Okay");
+        Assert.Equal(6000, Coins.TotalCoins);
         Host.Tap("Play");
         Host.Wait(0.3f);
         Assert.Equal("StoryLine", Application.loadedLevelName);
