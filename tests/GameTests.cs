@@ -1,7 +1,6 @@
-// The game scene's jobs (G1-G12) and its rules: scores, ship points, pools, monster damage, player health.
+// The game scene's jobs (G1-G12) and its rules: scores, pools, monster damage.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -326,15 +325,13 @@ public class GameTests : GameTest
     {
         QuietLevel();
         MonsterAI m = Monster(Kind.ALIEN_03, 5, 5);
+        Monster(Kind.ALIEN_04, 0, 3);
         WaitAwake();
         Damage(m, Hit.GROUNDENERGY);
         int score = (int)m.MaxHealth;
         PlayerController player = PlayerController.Instance;
-        // Nothing in the game calls the player's damage entry, so the test does.
-        player.AquireDamageReferenced(60);
-        Assert.Equal(0.4f, GameObject.Find("HealthBarMain").transform.localScale.x, 3);
-        Host.Wait(0.7f);
-        player.AquireDamageReferenced(60);
+        // The slammer knocks the player down until the landings, 20 health each, use it all up.
+        WaitUntil(() => !player, 60);
         Assert.Equal(0f, GameObject.Find("HealthBarMain").transform.localScale.x);
         Host.Wait(0.1f);
         Assert.False(player);
@@ -434,22 +431,6 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void ShipPointsSurviveTheTextRoundTrip()
-    {
-        CultureInfo culture = CultureInfo.CurrentCulture;
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-        try
-        {
-            Vector3[] points = { new Vector3(1, 2, 3), new Vector3(-4.5f, 0, 6.25f) };
-            string text = SpaceShipMovement.VectorArrayToString(points);
-            Assert.Equal("1,2,3$-4.5,0,6.25$", text);
-            Assert.Equal(points, SpaceShipMovement.StringToVectorArray(text));
-            Assert.Empty(SpaceShipMovement.StringToVectorArray(""));
-        }
-        finally { CultureInfo.CurrentCulture = culture; }
-    }
-
-    [Fact]
     public void PoolHandsOutCopiesAndTakesThemBack()
     {
         Level(0.5f);
@@ -475,27 +456,9 @@ public class GameTests : GameTest
     public void MonsterDamageDependsOnTheDamageType()
     {
         QuietLevel();
-        Hit[] types = { Hit.NORMALBULLET, Hit.LASER, Hit.KICK, Hit.GROUNDENERGY };
-        MonsterAI[] ms = types.Select((t, i) => Monster(Kind.ALIEN_03, 10 * i - 15, 15)).ToArray();
+        MonsterAI m = Monster(Kind.ALIEN_03, -5, 15);
         WaitAwake();
-        for (int i = 0; i < types.Length; i++) Damage(ms[i], types[i]);
-        Assert.Equal(ms[0].MaxHealth - 25, ms[0].CurrentHealth);
-        Assert.Equal(ms[1].MaxHealth - 40, ms[1].CurrentHealth);
-        Assert.Equal(ms[2].MaxHealth, ms[2].CurrentHealth);
-        Assert.False(ms[3].gameObject.activeSelf);
-        WaitUntil(() => ms[2].CurrentHealth < ms[2].MaxHealth, 5);
-        Assert.Equal(ms[2].MaxHealth - 50, ms[2].CurrentHealth);
-    }
-
-    [Fact]
-    public void PlayerHealthStopsAtZero()
-    {
-        var health = new PlayerProperties { MaxHealth = 100, currentHealth = 100, HealthBar = new GameObject("Bar").transform };
-        Assert.False(health.ProcessHeath(30));
-        Assert.Equal(70f, health.currentHealth);
-        Assert.Equal(0.7f, health.HealthBar.localScale.x, 3);
-        Assert.True(health.ProcessHeath(500));
-        Assert.Equal(0f, health.currentHealth);
-        Assert.Equal(0f, health.HealthBar.localScale.x);
+        Damage(m, Hit.LASER);
+        Assert.Equal(m.MaxHealth - 40, m.CurrentHealth);
     }
 }

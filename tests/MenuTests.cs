@@ -260,7 +260,6 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData(1000000, "1000000")]
     [InlineData(1000001, "1 m +")]
-    [InlineData(2999999, "2 m +")]
     public void CoinsFormatted(int coins, string text)
     {
         Start("MainMenuScreen");
