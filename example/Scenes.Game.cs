@@ -152,7 +152,6 @@ public static partial class Scenes
     static GUITexture Gui(string name, Transform parent, Rect inset)
     {
         GUITexture g = Obj(name, parent, new Vector3(0.5f, 0.5f, 0)).AddComponent<GUITexture>();
-        g.texture = Tex(name);
         g.pixelInset = inset;
         return g;
     }

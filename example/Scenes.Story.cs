@@ -53,7 +53,7 @@ public static partial class Scenes
         {
             vertices = new[] { Vector3.zero, Vector3.up, Vector3.right },
             uv = new[] { Vector2.zero, Vector2.one, new Vector2(1, 0) },
-            boneWeights = new BoneWeight[3].Select(w => new BoneWeight { weight0 = 1 }).ToArray()
+            boneWeights = new BoneWeight[3]
         };
         return r;
     }

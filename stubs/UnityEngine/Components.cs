@@ -59,7 +59,6 @@ namespace UnityEngine
                 if (sharedMaterial != null && !ownMaterial) { sharedMaterial = new Material(sharedMaterial); ownMaterial = true; }
                 return sharedMaterial;
             }
-            set { sharedMaterial = value; ownMaterial = false; }
         }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
     }
@@ -72,17 +71,16 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         public Vector3[] positions = new Vector3[2];
-        public float startWidth = 1f, endWidth = 1f;
+        public float startWidth = 1f;
         public void SetVertexCount(int count) { Array.Resize(ref positions, count); }
         public void SetPosition(int index, Vector3 position) { positions[index] = position; }
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        public void SetWidth(float start, float end) { startWidth = start; }
     }
 
     public class TextMesh : Component { public string text = ""; }
 
     public class GUITexture : Behaviour
     {
-        public Texture texture;
         public Rect pixelInset;
         // The inset is in pixels from the point the transform gives in screen fractions.
         public Rect GetScreenRect()
@@ -112,10 +110,10 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object { public int width, height; }
+    public class Texture : Object { }
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
         // Lays the textures side by side in rows and returns each one's rectangle in 0..1 atlas coordinates.
         public Rect[] PackTextures(Texture2D[] textures, int padding)
         {
@@ -131,7 +129,6 @@ namespace UnityEngine
     public struct BoneWeight
     {
         public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
-        public float weight0, weight1, weight2, weight3;
     }
     public struct CombineInstance
     {
@@ -175,7 +172,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float pitch = 1f, volume = 1f;
+        public float pitch = 1f;
         float played;
         public bool isPlaying { get; private set; }
         public void Play() { if (clip == null) return; isPlaying = true; played = 0f; }
@@ -190,7 +187,7 @@ namespace UnityEngine
         }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, ClampForever = 8 }
 
     public class AnimationClip : Object
     {
@@ -201,7 +198,7 @@ namespace UnityEngine
     {
         public string name;
         public AnimationClip clip;
-        public float speed = 1f, time, weight;
+        public float speed = 1f, time;
         public bool enabled;
         public WrapMode wrapMode;
         public float length { get { return clip == null ? 0f : clip.length; } }
@@ -225,13 +222,11 @@ namespace UnityEngine
             if (state == null) { Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
             foreach (AnimationState s in states) if (s != state) s.enabled = false;
             if (!state.enabled) state.time = 0f;
-            state.enabled = true; state.weight = 1f;
+            state.enabled = true;
             return true;
         }
         public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
         public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.time = 0f; } }
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
         public IEnumerator GetEnumerator() { return states.ToList().GetEnumerator(); }
         internal void Tick(float dt)
         {
@@ -248,7 +243,6 @@ namespace UnityEngine
     {
         public float time, value, inTangent, outTangent;
         public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = outTangent = 0f; }
-        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
     [Serializable]

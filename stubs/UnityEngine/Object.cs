@@ -63,7 +63,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return transformValue; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfValue; } }
         public bool activeInHierarchy
         {
@@ -157,7 +156,6 @@ namespace UnityEngine
         public ParticleSystem particleSystem { get { return owner.particleSystem; } }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
         // Called by the engine when the object becomes active (play on awake and the like).
         internal virtual void OnEngineEnable() { }
     }
@@ -197,7 +195,7 @@ namespace UnityEngine
         }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -275,7 +273,6 @@ namespace UnityEngine
             foreach (Transform c in children.ToList())
                 foreach (Transform d in c.Descendants(true)) yield return d;
         }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         // Both move and turn in the object's own axes, as Unity's default Space.Self does.
         public void Translate(Vector3 translation) { position += rotation * translation; }
@@ -304,6 +301,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+    public enum SendMessageOptions { RequireReceiver }
+    public enum PrimitiveType { Cube }
 }

@@ -17,7 +17,6 @@ namespace UnityEngine
         public Vector3 point, normal;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct LayerMask
@@ -100,19 +99,18 @@ namespace UnityEngine
         public bool isKinematic;
     }
 
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    public enum CollisionFlags { None = 0, Below = 4 }
 
     public class ControllerColliderHit
     {
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
     }
 
     public class CharacterController : Collider
     {
-        public float height = 2f, radius = 0.5f, stepOffset = 0.3f, slopeLimit = 45f;
+        public float height = 2f, radius = 0.5f, stepOffset = 0.3f;
         public Vector3 center;
         public bool isGrounded { get; private set; }
         internal override Vector3 LocalCenter { get { return center; } }
@@ -136,7 +134,7 @@ namespace UnityEngine
             isGrounded = ground != null;
             if (ground == null) return CollisionFlags.None;
             transform.position += new Vector3(0, top - after.min.y, 0);
-            var hit = new ControllerColliderHit { collider = ground, point = new Vector3(transform.position.x, top, transform.position.z), normal = Vector3.up };
+            var hit = new ControllerColliderHit { collider = ground, point = new Vector3(transform.position.x, top, transform.position.z) };
             Engine.Send(gameObject, "OnControllerColliderHit", hit, false);
             return CollisionFlags.Below;
         }
