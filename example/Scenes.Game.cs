@@ -167,6 +167,11 @@ public static partial class Scenes
             "walk-back", "strafe-left", "strafe-right", "runstrafe-left", "runstrafe-right", "hit02", "death01", "death02", "get-up", "reload");
         root.AddComponent<CharacterController>();
         Obj("Bip01 Spine1", root.transform, new Vector3(0, 0.5f, 0));
+        // Every clip holds the spine in its rest pose; the aim turns it again after the clip in LateUpdate.
+        float[] rest = { 0, 0, 0, 1 };
+        foreach (AnimationState s in anim)
+            for (int i = 0; i < 4; i++)
+                s.clip.SetCurve("Bip01 Spine1", typeof(Transform), "localRotation." + "xyzw"[i], new AnimationCurve(new Keyframe(0, rest[i])));
         GameObject pcObj = Obj("PlayerController", root.transform);
         Transform aim = Obj("BulletSpawnDirection", pcObj.transform, new Vector3(0, 0.5f, 0.3f)).transform;
         GameObject flash = Obj("MuzzelFlash", aim, new Vector3(0, 0, 0.3f));

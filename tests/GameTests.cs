@@ -157,13 +157,23 @@ public class GameTests : GameTest
         Host.Swipe(100, 50);
         Assert.InRange(Player.eulerAngles.y, 33.5f, 34.2f);
         Assert.InRange(GameObject.Find("BulletSpawnDirection").transform.localEulerAngles.x, 337, 337.8f);
+
+        // Level the aim, turn 100 degrees and back: the clips hold the spine, so the gun still hits the barrel ahead.
+        Host.Swipe(0, -50);
+        foreach (float dx in new[] { 148f, 148f, -148f, -148f }) Host.Swipe(dx, 0);
+        GameObject barrel = Engine.All<BarrelHealthAndDestruction>().OrderBy(b => Mathf.Abs(b.transform.position.x - Player.position.x)).First().gameObject;
+        AimAt(barrel.transform.position);
+        Host.Hold("Shoot_Texture", 0.2f);
+        Assert.False(barrel.activeSelf);
     }
 
     [Fact]
     public void G4_ShotsHitTheBarrelTheWallAndTheMonster()
     {
         QuietLevel();
-        GameObject barrel = Engine.All<BarrelHealthAndDestruction>().First(b => Mathf.Abs(b.transform.position.x - Player.position.x) < 1).gameObject;
+        // The barrel straight ahead of the player's first place, in view from the frame the area was built.
+        GameObject barrel = Engine.All<BarrelHealthAndDestruction>().First(b => Mathf.Abs(b.transform.position.x - LoadArea.Instance.map.transform.position.x) < 1).gameObject;
+        AimAt(barrel.transform.position);
         Host.Hold("Shoot_Texture", 0.2f);
         Assert.False(barrel.activeSelf);
         Assert.Contains(barrel, LoadArea.Instance.ListOfDestructedBarrels);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's built-in components and assets (UnityEngine): camera, renderers, materials, textures,
-// meshes, text, audio, animation and particles. Nothing is drawn or heard; the values are kept for the game and host.
+// meshes, text, audio, animation and particles. Nothing is drawn or heard; the values are kept for the game and host,
+// but a playing clip sets the rotations it has curves for.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -195,6 +196,31 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length = 1f;
+        // Only Transform rotation curves ("localRotation.x" .. ".w") are kept; the playing clip sets them on the transform.
+        readonly List<(string path, int axis, AnimationCurve curve)> rotations = new List<(string, int, AnimationCurve)>();
+
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+        {
+            int axis = type == typeof(Transform) && propertyName.Length == 15 && propertyName.StartsWith("localRotation.") ? "xyzw".IndexOf(propertyName[14]) : -1;
+            if (axis < 0) { Debug.LogWarning("The stand-in animates only a Transform's localRotation.x/y/z/w, not " + propertyName); return; }
+            rotations.RemoveAll(c => c.path == relativePath && c.axis == axis);
+            if (curve != null) rotations.Add((relativePath, axis, curve));
+        }
+
+        // Sets the animated transforms below root to the curves' values at that time.
+        internal void Sample(Transform root, float time)
+        {
+            foreach (var bone in rotations.GroupBy(c => c.path))
+            {
+                Transform t = bone.Key == "" ? root : root.Find(bone.Key);
+                if (t == null) continue;
+                Quaternion r = t.localRotation;
+                float[] q = { r.x, r.y, r.z, r.w };
+                foreach (var c in bone) q[c.axis] = c.curve.Evaluate(time);
+                float m = Mathf.Sqrt(q[0] * q[0] + q[1] * q[1] + q[2] * q[2] + q[3] * q[3]);
+                if (m > 0f) t.localRotation = new Quaternion(q[0] / m, q[1] / m, q[2] / m, q[3] / m);
+            }
+        }
     }
 
     public class AnimationState
@@ -239,6 +265,7 @@ namespace UnityEngine
             foreach (AnimationState s in states.Where(s => s.enabled))
             {
                 s.time += dt * s.speed;
+                s.clip?.Sample(transform, s.wrapMode == WrapMode.Loop ? Mathf.Repeat(s.time, s.length) : Mathf.Min(s.time, s.length));
                 if ((s.wrapMode == WrapMode.Default || s.wrapMode == WrapMode.Once) && s.time >= s.length) { s.enabled = false; s.time = 0f; }
             }
         }

@@ -182,11 +182,9 @@ namespace UnityEngine
 
         static bool Alive(MonoBehaviour mb) { return !mb.destroyed && mb.gameObject != null && mb.gameObject.activeInHierarchy && !mb.gameObject.InPrefab; }
 
-        // One frame of the player loop.
-        public static void Step(float dt)
+        // Calls Start on the awake, enabled behaviours that have not started (and on those their Start makes).
+        static void StartPending()
         {
-            Time.Advance(dt);
-            Physics.UpdateTriggers(touching);
             for (int pass = 0; pass < 10; pass++)
             {
                 var pending = Behaviours().Where(mb => mb.awoken && !mb.started && mb.enabled).ToList();
@@ -194,6 +192,14 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in pending)
                     if (!mb.started && mb.enabled && Alive(mb)) { mb.started = true; Call(mb, "Start"); }
             }
+        }
+
+        // One frame of the player loop.
+        public static void Step(float dt)
+        {
+            Time.Advance(dt);
+            Physics.UpdateTriggers(touching);
+            StartPending();
             // A behaviour enabled during Update gets its first Update next frame, as in Unity.
             foreach (MonoBehaviour mb in Behaviours().Where(m => m.started && m.enabled).ToList())
                 if (mb.enabled && Alive(mb)) Call(mb, "Update");
@@ -208,9 +214,12 @@ namespace UnityEngine
             }
             foreach (Routine r in routines.ToList())
                 if (routines.Contains(r) && r.frame < Time.frameCount && Alive(r.owner) && Time.time >= r.until) Advance(r);
+            // Behaviours made or enabled during Update, Invoke or a coroutine start before the frame ends, as in Unity.
+            StartPending();
+            // The playing clips pose their transforms after Update and before LateUpdate, as in Unity.
+            foreach (Animation a in All<Animation>().ToList()) a.Tick(Time.deltaTime);
             foreach (MonoBehaviour mb in Behaviours().Where(m => m.started).ToList())
                 if (mb.enabled && Alive(mb)) Call(mb, "LateUpdate");
-            foreach (Animation a in All<Animation>().ToList()) a.Tick(Time.deltaTime);
             foreach (AudioSource a in All<AudioSource>().ToList()) a.Tick(Time.deltaTime);
             foreach (ParticleSystem p in All<ParticleSystem>().ToList()) p.Tick(Time.deltaTime);
             UpdateVisibility();
