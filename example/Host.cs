@@ -114,7 +114,10 @@ public static class Host
         Vector2 from = new Vector2(Screen.width * 0.7f, Screen.height * 0.5f), to = from + new Vector2(dx, dy);
         Input.SetTouches(T(2, from, TouchPhase.Began));
         Engine.Step(Frame);
-        Touches(T(2, to, TouchPhase.Moved, to - from), T(2, to, TouchPhase.Stationary), T(2, to, TouchPhase.Ended), 0f);
+        // A finger's drag reaches the game over a few frames, a third of it each.
+        Vector2 step = (to - from) / 3;
+        for (int i = 1; i < 3; i++) { Input.SetTouches(T(2, from + step * i, TouchPhase.Moved, step)); Engine.Step(Frame); }
+        Touches(T(2, to, TouchPhase.Moved, step), T(2, to, TouchPhase.Stationary), T(2, to, TouchPhase.Ended), 0f);
     }
 
     static void Touches(Touch first, Touch held, Touch last, float seconds)

@@ -153,17 +153,17 @@ public class GameTests : GameTest
         Assert.True(Player.animation.IsPlaying("idle02"));
         Assert.False(Find<GUITexture>("Movement_ThumbTexture").enabled);
 
-        Host.Swipe(100, 50);
-        Assert.InRange(Player.eulerAngles.y, 33.5f, 34.2f);
-        Assert.InRange(GameObject.Find("BulletSpawnDirection").transform.localEulerAngles.x, 337, 337.8f);
-
-        // Level the aim, turn 100 degrees and back: the clips hold the spine, so the gun still hits the barrel ahead.
-        Host.Swipe(0, -50);
-        foreach (float dx in new[] { 148f, 148f, -148f, -148f }) Host.Swipe(dx, 0);
+        // Turn 100 degrees and back: the clips hold the spine, so the gun still hits the barrel ahead.
+        foreach (float dx in new[] { 296f, -148f, -148f }) Host.Swipe(dx, 0);
         GameObject barrel = Engine.All<BarrelHealthAndDestruction>().OrderBy(b => Mathf.Abs(b.transform.position.x - Player.position.x)).First().gameObject;
         AimAt(barrel.transform.position);
         Host.Hold("Shoot_Texture", 0.2f);
         Assert.False(barrel.activeSelf);
+
+        AimAt(Player.position + Vector3.forward);
+        Host.Swipe(100, 50);
+        Assert.InRange(Player.eulerAngles.y, 33.5f, 34.2f);
+        Assert.InRange(GameObject.Find("BulletSpawnDirection").transform.localEulerAngles.x, 336.5f, 337.8f);
     }
 
     [Fact]

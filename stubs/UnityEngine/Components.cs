@@ -193,29 +193,22 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length = 1f;
-        // Only Transform rotation curves ("localRotation.x" .. ".w") are kept; the playing clip sets them on the transform.
-        readonly List<(string path, int axis, AnimationCurve curve)> rotations = new List<(string, int, AnimationCurve)>();
+        // The rotation curves by relative path (localRotation.x, y, z, w: the only curves the scenes set).
+        readonly Dictionary<string, AnimationCurve[]> rotations = new Dictionary<string, AnimationCurve[]>();
 
         public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
         {
-            int axis = type == typeof(Transform) && propertyName.Length == 15 && propertyName.StartsWith("localRotation.") ? "xyzw".IndexOf(propertyName[14]) : -1;
-            if (axis < 0) { Debug.LogWarning("The stand-in animates only a Transform's localRotation.x/y/z/w, not " + propertyName); return; }
-            rotations.RemoveAll(c => c.path == relativePath && c.axis == axis);
-            if (curve != null) rotations.Add((relativePath, axis, curve));
+            if (!rotations.ContainsKey(relativePath)) rotations[relativePath] = new AnimationCurve[4];
+            rotations[relativePath]["xyzw".IndexOf(propertyName[propertyName.Length - 1])] = curve;
         }
 
         // Sets the animated transforms below root to the curves' values at that time.
         internal void Sample(Transform root, float time)
         {
-            foreach (var bone in rotations.GroupBy(c => c.path))
+            foreach (var bone in rotations)
             {
-                Transform t = bone.Key == "" ? root : root.Find(bone.Key);
-                if (t == null) continue;
-                Quaternion r = t.localRotation;
-                float[] q = { r.x, r.y, r.z, r.w };
-                foreach (var c in bone) q[c.axis] = c.curve.Evaluate(time);
-                float m = Mathf.Sqrt(q[0] * q[0] + q[1] * q[1] + q[2] * q[2] + q[3] * q[3]);
-                if (m > 0f) t.localRotation = new Quaternion(q[0] / m, q[1] / m, q[2] / m, q[3] / m);
+                AnimationCurve[] c = bone.Value;
+                root.Find(bone.Key).localRotation = new Quaternion(c[0].Evaluate(time), c[1].Evaluate(time), c[2].Evaluate(time), c[3].Evaluate(time));
             }
         }
     }
