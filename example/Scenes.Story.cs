@@ -105,9 +105,9 @@ public static partial class Scenes
         EachMonsterTextureManager monster = Rend<MeshRenderer>("Monster", Vector3.zero).gameObject.AddComponent<EachMonsterTextureManager>();
         monster.MyType = EachMonsterTextureManager.MonsterType.MONSTER_3;
         monster.myRenderer = monster.renderer;
-        Transform character = Add<SkinnedMeshCombiner>("Character", Vector3.zero).transform;
+        Transform character = Add<SkinnedMeshCombiner>("Character", new Vector3(5, 0, 0)).transform;
         Skin("Body", character, Obj("Spine", character).transform);
-        Skin("Head", character, Obj("Neck", character, Vector3.up).transform);
+        Skin("Head", character, Obj("Neck", character, Vector3.up).transform).sharedMaterial.mainTexture = null;
 
         // C5 level tools
         Rend<MeshRenderer>("Crate", new Vector3(0, -30, 0)).gameObject.AddComponent<LevelObjectData>().ID = "Crate";
@@ -120,8 +120,8 @@ public static partial class Scenes
         // C6 trials: a first run writes the encrypted values, later runs read them back.
         Add<Test>("Test", Vector3.zero).Fetch = PlayerPrefs.HasKey("StringKey");
         Add<LineRenderer>("ReflectionPath", new Vector3(0, 50, 0)).gameObject.AddComponent<LightLikeReflectionPath>();
-        Box("WallA", null, new Vector3(4, 50, 0), new Vector3(1, 2, 20));
-        Box("WallB", null, new Vector3(-4, 50, 0), new Vector3(1, 2, 20));
+        Box("WallA", null, new Vector3(4, 50, 0), new Vector3(1, 2, 40));
+        Box("WallB", null, new Vector3(-4, 50, 0), new Vector3(1, 2, 40));
         Box("Ground", null, new Vector3(-20, -1, 0), new Vector3(10, 1, 4));
         CurveTheory curve = Add<CharacterController>("CurveTheory", new Vector3(-20, 0.5f, 0)).gameObject.AddComponent<CurveTheory>();
         curve.characterContrlr = curve.GetComponent<CharacterController>();

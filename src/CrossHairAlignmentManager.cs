@@ -63,7 +63,7 @@ public class CrossHairAlignmentManager : MonoBehaviour {
 
     /// <summary>
     /// Euler yaw arrives in 0 to 360; values above 180 are read as negative. With min -30 and max
-    /// 10, 350 becomes 10, equals max, and returns -10.
+    /// 10, 340 returns -20 and 320 returns -30.
     /// </summary>
     float CustomAngleClamp(float val, float min, float max)
     {//same as mathf.clampangle in positive l direction , opposite on the n entire range of -max to 180 are allowed to be on the other side..
@@ -74,9 +74,9 @@ public class CrossHairAlignmentManager : MonoBehaviour {
         {// flip them if negative
             val = 360f - val;
 
-            // A mirrored value above max returns -max, so 340 gives -10 rather than -20.
-            if (val > max)
-                return -max;
+            // A mirrored value above -min returns min, so 320 gives -30.
+            if (val > -min)
+                return min;
 
             IsNegative = true;
         }
@@ -85,7 +85,7 @@ public class CrossHairAlignmentManager : MonoBehaviour {
         // positive.
         if (val < min)
             return min;
-        else if (val > max)
+        else if (val > max && !IsNegative)
             return max;
         
         if (IsNegative)

@@ -49,9 +49,8 @@ public class DebugTrapDoor : MonoBehaviour
 				Constants.Instance.coinsData.AddCoins(1000000);
 				// Saved right after adding, so the grant persists.
 				Constants.Instance.coinsData.SaveCoinsData();
-				
-				GUILayout.Space (2);
 			}
 		}
+		GUILayout.Space (2);
 	}
 }

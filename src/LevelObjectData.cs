@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Tags a scene object as a level template and writes its transform and lightmap data as one
@@ -34,9 +35,9 @@ public class LevelObjectData : MonoBehaviour
 	
 	public static string Vector3ToString(Vector3 v)
 	{
-		// Example: (1.5, 2, 0) becomes "1.5,2,0". The parser splits on ',', so floats must be
-		// written with '.' as the decimal mark.
-		return v.x+","+v.y+","+v.z;
+		// Example: (1.5, 2, 0) becomes "1.5,2,0". The parser splits on ',', so floats are
+		// written with '.' as the decimal mark, whatever the device's culture.
+		return string.Format(CultureInfo.InvariantCulture,"{0},{1},{2}",v.x,v.y,v.z);
 	
 	}
 	
@@ -44,9 +45,9 @@ public class LevelObjectData : MonoBehaviour
 	{
 		string[] dt=strV.Split(',');
 		
-		float x=float.Parse(dt[0]);
-		float y=float.Parse(dt[1]);
-		float z=float.Parse(dt[2]);
+		float x=float.Parse(dt[0],CultureInfo.InvariantCulture);
+		float y=float.Parse(dt[1],CultureInfo.InvariantCulture);
+		float z=float.Parse(dt[2],CultureInfo.InvariantCulture);
 		
 		return new Vector3(x,y,z);
 	}
@@ -54,7 +55,7 @@ public class LevelObjectData : MonoBehaviour
 	
 	public static string Vector4ToString(Vector4 v)
 	{
-		return v.x+","+v.y+","+v.z+","+v.w;
+		return string.Format(CultureInfo.InvariantCulture,"{0},{1},{2},{3}",v.x,v.y,v.z,v.w);
 	
 	}
 	
@@ -62,10 +63,10 @@ public class LevelObjectData : MonoBehaviour
 	{
 		string[] dt=strV.Split(',');
 		
-		float x=float.Parse(dt[0]);
-		float y=float.Parse(dt[1]);
-		float z=float.Parse(dt[2]);
-		float w=float.Parse(dt[3]);
+		float x=float.Parse(dt[0],CultureInfo.InvariantCulture);
+		float y=float.Parse(dt[1],CultureInfo.InvariantCulture);
+		float z=float.Parse(dt[2],CultureInfo.InvariantCulture);
+		float w=float.Parse(dt[3],CultureInfo.InvariantCulture);
 		
 		return new Vector4(x,y,z,w);
 	}

@@ -44,8 +44,8 @@ public class LightLikeReflectionPath : MonoBehaviour
 		if (Physics.Raycast(currentPoint,Direction,out hit,1000f))
 		{			
 			currentPoint=hit.point;
-			// The next ray follows the surface normal at the hit, not a mirrored direction.
-			Direction=hit.normal;
+			// The next ray is the mirrored direction at the hit.
+			Direction=Vector3.Reflect(Direction,hit.normal);
 			SetPoint(currentPoint);
 			return true;
 		}

@@ -63,8 +63,8 @@ public class MonsterAI : MonoBehaviour
 
     void OnEnableAnother()
     {
-        // Subscribes on every enable and never unsubscribes here, so a monster re-enabled from the
-        // pool adds the handler again.
+        // Removed first, so a monster re-enabled from the pool holds the handler once.
+        TimeScaleEventManager.instance.timeScaleChanged -= timeScaleChanged;
         TimeScaleEventManager.instance.timeScaleChanged += timeScaleChanged;
     }
 

@@ -140,7 +140,7 @@ public class PlayerAnimations
 					animHandle.Play(Strafe_LeftRight[0]) ;
 				}
 			} else if(vec.x > 0){
-				// Unlike the other strafe branches, this one leaves the spline flag set to true.
+				PlayerController.shouldSaveAndRevertSpline = false;
 				if(!animHandle.IsPlaying(Strafe_LeftRight[1])){
 					animHandle.Play(Strafe_LeftRight[1]) ;
 				}

@@ -51,6 +51,10 @@ public class SkinnedMeshCombiner : MonoBehaviour {
             {
                 textures.Add(smr.renderer.material.mainTexture as Texture2D);
             }
+            else
+            {
+                textures.Add(Texture2D.whiteTexture);
+            }
             // Collect the mesh and its world transform for combination
             CombineInstance ci = new CombineInstance();
             ci.mesh = smr.sharedMesh;
@@ -65,7 +69,8 @@ public class SkinnedMeshCombiner : MonoBehaviour {
         List<Matrix4x4> bindposes = new List<Matrix4x4>();
         for (int i = 0; i < bones.Count; i++)
         {
-            bindposes.Add(bones[i].worldToLocalMatrix * transform.worldToLocalMatrix);
+            // The combined vertices are in world space.
+            bindposes.Add(bones[i].worldToLocalMatrix);
         }
         // Build a model renderer
         SkinnedMeshRenderer mainSmr = gameObject.AddComponent<SkinnedMeshRenderer>();
@@ -76,8 +81,7 @@ public class SkinnedMeshCombiner : MonoBehaviour {
         // Create a new texture atlas for the different materials
         Texture2D texture = new Texture2D(128, 128);//combine  all the diff textures
         
-            // Texture order matches the renderer order only when every renderer had a main
-            // texture.
+            // One texture per renderer, in renderer order.
             Rect[] UVChangers = texture.PackTextures(textures.ToArray(), 0);
 
         // Reassign the textureIndex on the mesh UV's on the combined mesh

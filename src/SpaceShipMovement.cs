@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 [System.Serializable]
 public class PossibleLocations
@@ -114,9 +115,8 @@ public class SpaceShipMovement : MonoBehaviour
         string vData = string.Empty;
         foreach (Vector3 v in l)
         {
-            // Uses the current culture's number format, which must match what float.Parse expects
-            // when reading it back.
-            vData += v.x + "," + v.y + "," + v.z + "$";
+            // Written with '.' decimals whatever the device's culture, as StringToVectorArray reads them.
+            vData += string.Format(CultureInfo.InvariantCulture, "{0},{1},{2}$", v.x, v.y, v.z);
         }
         return vData;
     }
@@ -132,9 +132,9 @@ public class SpaceShipMovement : MonoBehaviour
         {
             string entryData = arrayIndex[i];
             string[] vals = entryData.Split(',');
-            float x = float.Parse(vals[0]);
-            float y = float.Parse(vals[1]);
-            float z = float.Parse(vals[2]);
+            float x = float.Parse(vals[0], CultureInfo.InvariantCulture);
+            float y = float.Parse(vals[1], CultureInfo.InvariantCulture);
+            float z = float.Parse(vals[2], CultureInfo.InvariantCulture);
             lstPos[i] = new Vector3(x, y, z);
         }
         return lstPos;

@@ -75,7 +75,8 @@ public class TheJoyStick : MonoBehaviour
 			// drifts past the screen middle.
 			if(tPos.x < ScreenWidth/2 || (Movement_TouchIDExist && Movment_LastTouchId==t.fingerId) )
 			{
-
+				// A shooting finger that drifts here still ends its shooting.
+				CheckIfShooting(t);
 				//crosshair gui buttons lies here
 				if(tPos.y >= Screen.height/1.15f)
 				{
@@ -206,12 +207,13 @@ public class TheJoyStick : MonoBehaviour
 				Movment_LastTouchId = touch.fingerId;
 			}
 		}
-		else if(touch.phase == TouchPhase.Moved)
+		// Only the finger that placed the joystick moves or hides it.
+		else if(touch.phase == TouchPhase.Moved && touch.fingerId == Movment_LastTouchId)
 		{
 			Vector2 pos = touch.position ;
 			movementJoyStickProccessor.ConstrainJoyStickMovement(pos) ;
 		}
-		else if(touch.phase == TouchPhase.Ended || touch.phase== TouchPhase.Canceled)
+		else if((touch.phase == TouchPhase.Ended || touch.phase== TouchPhase.Canceled) && touch.fingerId == Movment_LastTouchId)
 		{
 			movementJoyStickProccessor.HideJoyStick() ;
 			Movement_TouchIDExist = false ;

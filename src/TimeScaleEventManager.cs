@@ -40,8 +40,8 @@ public class TimeScaleEventManager : MonoBehaviour
     public void SetTimeScale(float newtimeScale)
     {
         Time.timeScale = newtimeScale;
-        // Throws if nothing has subscribed yet.
-        timeScaleChanged();
+        if (timeScaleChanged != null)
+            timeScaleChanged();
 
         if (newtimeScale == 1f)
             SlowMotionScopeGroup.SetActive(false);

@@ -2,6 +2,7 @@
 // printed output captured. The engine is one per process, so tests run one at a time.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,6 +16,7 @@ public abstract class GameTest : IDisposable
 {
     static Dictionary<FieldInfo, object> startValues;
     readonly TextWriter console = Console.Out;
+    readonly CultureInfo culture = CultureInfo.CurrentCulture;
     protected readonly StringWriter Output = new StringWriter();
     protected readonly string PrefsFile = Path.GetTempFileName();
 
@@ -51,6 +53,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        CultureInfo.CurrentCulture = culture;
         Engine.Reset();
         File.Delete(PrefsFile);
     }

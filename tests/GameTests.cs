@@ -1,6 +1,7 @@
 // The game scene's jobs (G1-G12) and its rules: scores, pools, monster damage.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -112,6 +113,10 @@ public class GameTests : GameTest
         SpaceShipMovement ship = (SpaceShipMovement)UnityEngine.Object.FindObjectOfType(typeof(SpaceShipMovement));
         FloodCreationAndManager flood = (FloodCreationAndManager)UnityEngine.Object.FindObjectOfType(typeof(FloodCreationAndManager));
         Vector3[] points = SpaceShipMovement.StringToVectorArray(ship.TranslationDataofLevel[0]);
+        // Points are written and read with '.' decimals on a device whose culture writes ','.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Assert.Equal(new[] { new Vector3(1.5f, 10, -40.25f) }, SpaceShipMovement.StringToVectorArray("1.5,10,-40.25$"));
+        Assert.Equal("1.5,10,-40.25$", SpaceShipMovement.VectorArrayToString(new[] { new Vector3(1.5f, 10, -40.25f) }));
         Assert.False(flood.enabled);
         WaitUntil(() => flood.enabled, 10);
         Assert.Contains(points, p => Vector3.Distance(p, ship.transform.position) < 3.5f);
@@ -164,6 +169,27 @@ public class GameTests : GameTest
         Host.Swipe(100, 50);
         Assert.InRange(Player.eulerAngles.y, 33.5f, 34.2f);
         Assert.InRange(GameObject.Find("BulletSpawnDirection").transform.localEulerAngles.x, 336.5f, 337.8f);
+
+        // A shooting finger that drifts to the left half and lifts there stops the shots and leaves the joystick alone.
+        Touch T(int finger, Vector2 at, TouchPhase phase) { return new Touch { fingerId = finger, position = at, phase = phase }; }
+        Vector2 stick = new Vector2(200, 280), left = new Vector2(300, 300);
+        Input.SetTouches(T(0, new Vector2(200, 200), TouchPhase.Began), T(1, Host.Locate("Shoot_Texture").Value, TouchPhase.Began));
+        Host.Wait(Engine.FrameTime);
+        Input.SetTouches(T(0, stick, TouchPhase.Moved), T(1, left, TouchPhase.Moved));
+        Host.Wait(Engine.FrameTime);
+        Input.SetTouches(T(0, stick, TouchPhase.Stationary), T(1, left, TouchPhase.Ended));
+        Host.Wait(Engine.FrameTime);
+        Assert.False(PlayerController.Instance.currentPlayerProperties.joyStick.GetShooting());
+        Assert.True(Find<GUITexture>("Movement_ThumbTexture").enabled);
+        Input.SetTouches(T(0, stick, TouchPhase.Ended));
+        Host.Wait(Engine.FrameTime);
+        Input.SetTouches();
+
+        // The camera may turn up to 30 degrees left of the aim.
+        Transform cam = Engine.All<CrossHairAlignmentManager>().Single().mainCameraTransform;
+        cam.localEulerAngles = new Vector3(cam.localEulerAngles.x, 340, 0);
+        Host.Wait(Engine.FrameTime);
+        Assert.InRange(cam.localEulerAngles.y, 339, 341);
     }
 
     [Fact]

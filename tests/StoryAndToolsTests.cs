@@ -1,5 +1,6 @@
 // Story (S1), effect and tool components of the Tools scene (C1-C6) and saved data (C7).
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -156,8 +157,10 @@ public class StoryAndToolsTests : GameTest
         monster.ChangeTextureRandomize();
         Assert.Contains(monster.myRenderer.material.mainTexture as Texture2D, third);
 
+        // The character stands away from the origin, and its head has no texture but keeps its own atlas place.
         Host.Wait(0.1f);
         SkinnedMeshRenderer combined = Find<SkinnedMeshRenderer>("Character");
+        Near(Vector3.zero, combined.sharedMesh.bindposes[1].MultiplyPoint3x4(combined.sharedMesh.vertices[4]));
         Assert.Single(combined.GetComponentsInChildren<SkinnedMeshRenderer>());
         Assert.Equal(new[] { "Spine", "Neck" }, combined.bones.Select(b => b.name));
         Assert.Equal(6, combined.sharedMesh.vertexCount);
@@ -193,6 +196,7 @@ public class StoryAndToolsTests : GameTest
     public void LevelLineParsesBackIntoObjectData(bool withRenderer, float x, float y, float z, float ex, float ey, float ez, float scale)
     {
         Start("Tools");
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         LevelObjectData data = withRenderer ? Find<LevelObjectData>("Crate") : new GameObject("Plain").AddComponent<LevelObjectData>();
         data.ID = "Crate";
         data.transform.position = new Vector3(x, y, z);
@@ -246,8 +250,8 @@ public class StoryAndToolsTests : GameTest
         Assert.Equal(4, path.Length);
         Near(new Vector3(0, 50, 0), path[0]);
         Near(new Vector3(3.5f, 50, 3.5f), path[1]);
-        Near(new Vector3(-3.5f, 50, 3.5f), path[2]);
-        Near(new Vector3(3.5f, 50, 3.5f), path[3]);
+        Near(new Vector3(-3.5f, 50, 10.5f), path[2]);
+        Near(new Vector3(3.5f, 50, 17.5f), path[3]);
 
         CurveTheory jump = Find<CurveTheory>("CurveTheory");
         Assert.True(jump.characterContrlr.isGrounded);

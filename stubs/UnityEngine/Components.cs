@@ -115,6 +115,7 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { }
+        public static readonly Texture2D whiteTexture = new Texture2D(4, 4);
         // Lays the textures side by side in rows and returns each one's rectangle in 0..1 atlas coordinates.
         public Rect[] PackTextures(Texture2D[] textures, int padding)
         {
