@@ -240,7 +240,7 @@ public static partial class Scenes
         return go;
     }
 
-    // ALIEN_0n: the digit at name[7] is its pool key less 5, and AttackMethods.MonsterType ALIEN_0n is n - 1.
+    // ALIEN_0n: the digit at name[7] is its monster type (TheGamePoolManager.MonsterTypeToGamePoolIndex), and AttackMethods.MonsterType ALIEN_0n is n - 1.
     static GameObject Monster(int n)
     {
         GameObject m = Prefab(Obj("ALIEN_0" + n));

@@ -342,14 +342,13 @@ public class MonsterAI : MonoBehaviour
         MyDeathBurstLinker.SetActive(true);
         if (isVisible)
         {
-            GameObject deathParticle = TheGamePoolManager.GetObjectFromPool(7, false);
+            GameObject deathParticle = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.MONSTERDEADBURST, false);
             deathParticle.transform.position = myTransform.position;
             deathParticle.SetActive(true);
         }
-        // The pool key comes from the 8th character of the object name, which must be a digit. For
-        // example, a digit 2 gives key 7.
-        int poolKey = int.Parse(name[7].ToString());
-        poolKey += 5;
+        // The monster type is the 8th character of the object name, which must be a digit. For
+        // example, ALIEN_03 goes back to the ALIEN_03 pool.
+        int poolKey = TheGamePoolManager.MonsterTypeToGamePoolIndex(int.Parse(name[7].ToString()));
         // Re-enabled here because the death paths disabled it.
         enabled = true;
         FloodCreationAndManager.NumberOfMonstersInArea--;
@@ -361,8 +360,8 @@ public class MonsterAI : MonoBehaviour
 
     public void CreateBonusesRandomly()
     {
-        // A 50% chance of any bonus. Of those bonuses, 200 of 1000 rolls pick pool 18, otherwise
-        // pool 17, placed 1 unit above the ground found below.
+        // A 50% chance of any bonus. Of those bonuses, 200 of 1000 rolls pick a medic, otherwise
+        // coins, placed 1 unit above the ground found below.
         if (Random.Range(0, 1000) % 2 == 0)
         {
             RaycastHit hit;
@@ -373,13 +372,13 @@ public class MonsterAI : MonoBehaviour
             }
             if (Random.Range(0, 1000) % 5 == 0)
             {
-                GameObject bonusObject = TheGamePoolManager.GetObjectFromPool(18, false);
+                GameObject bonusObject = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.MEDIC, false);
                 bonusObject.transform.position = bonusPoint;
                 bonusObject.SetActive(true);
             }
             else
             {
-                GameObject bonusObject = TheGamePoolManager.GetObjectFromPool(17, false);
+                GameObject bonusObject = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.COINS, false);
                 bonusObject.transform.position = bonusPoint;
                 bonusObject.SetActive(true);
             }
@@ -791,7 +790,7 @@ public class MonsterAIParametersAndCommunication : MonoBehaviour
 
     public static void DebrisHitParticle(Vector3 position)
     {
-        GameObject dustHit = TheGamePoolManager.GetObjectFromPool(4, false);
+        GameObject dustHit = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.ROCKDEBRISPARTICLES, false);
         dustHit.transform.position = position;
         dustHit.SetActive(true);
         PlayJumpSound(position, 1);

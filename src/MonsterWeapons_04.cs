@@ -8,7 +8,7 @@ public class MonsterWeapons_04 {
 	
 	public void CreateSlamParticleAndDamage() {
 		
-		GameObject createdEffect = TheGamePoolManager.GetObjectFromPool(4, false);
+		GameObject createdEffect = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.ROCKDEBRISPARTICLES, false);
 		createdEffect.transform.position = RightFinger.position;
 		createdEffect.SetActive(true);
 		
@@ -27,7 +27,7 @@ public class MonsterWeapons_04 {
 	
 	public void ShootBullet(Vector3 eulers) {
 		
-		GameObject createdEffect = TheGamePoolManager.GetObjectFromPool(6, false);
+		GameObject createdEffect = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.MONSTERBULLET, false);
 		createdEffect.transform.position = RightFinger.position;
 		createdEffect.transform.eulerAngles = eulers;
 		createdEffect.SetActive(true);

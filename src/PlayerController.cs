@@ -308,8 +308,7 @@ public class PlayerController : MonoBehaviour
 		{
 			receivedGroundAttack = false ;
 
-			// Pool index 4 is used for the landing dust.
-			GameObject dustObject = TheGamePoolManager.GetObjectFromPool(4,false) ;
+			GameObject dustObject = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.ROCKDEBRISPARTICLES,false) ;
 			dustObject.transform.position = mainObjHdl.transformLink.position;
 			dustObject.SetActive(true) ;
 			DisablePlayer();

@@ -18,9 +18,8 @@ public class ShootingActivity
     {
         GameObject BarrelGameObject = rayCastHit.collider.gameObject;
         Vector3 hittedPoint = rayCastHit.point;
-        // Pool index 1 is used for barrel explosions; the barrel is hidden, not destroyed, and
-        // recorded so LoadArea can restore it.
-        GameObject go_BarrelExplosion = TheGamePoolManager.GetObjectFromPool(1, false);
+        // The barrel is hidden, not destroyed, and recorded so LoadArea can restore it.
+        GameObject go_BarrelExplosion = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.BARRELDEBRISPARTICLES, false);
         BarrelGameObject.SetActive(false);
         LoadArea.Instance.ListOfDestructedBarrels.Add(BarrelGameObject);
         go_BarrelExplosion.transform.position = hittedPoint;
@@ -32,7 +31,7 @@ public class ShootingActivity
         GameObject hittedObject = rayCastHit.collider.gameObject;
         Vector3 hittedPoint = rayCastHit.point;
         Vector3 Normal = rayCastHit.normal;
-        GameObject go_PhaserBulletHole = TheGamePoolManager.GetObjectFromPool(0, false);
+        GameObject go_PhaserBulletHole = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.BULLETHOLE, false);
 
         // Offsets 0.01 along the normal so the hole decal does not z-fight with the hit surface.
         go_PhaserBulletHole.transform.position = hittedPoint + Normal * 0.01f;
@@ -82,7 +81,7 @@ public class ShootingActivity
     /// </summary>
     public void SendEnemyDamageSignal()
     {
-        GameObject go_BloodAnimation = TheGamePoolManager.GetObjectFromPool(3, false);
+        GameObject go_BloodAnimation = TheGamePoolManager.GetObjectFromPool((int)TheGamePoolManager.PoolPropertyIndex.BLOODSPRAYGREEN, false);
         go_BloodAnimation.transform.position = _hittedPoint - _Normal * 0.2f;
         go_BloodAnimation.transform.LookAt(_hittedPoint + _Normal * 10f);
         go_BloodAnimation.SetActive(true);
