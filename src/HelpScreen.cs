@@ -21,7 +21,7 @@ public class HelpScreen : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             CommonCoinsUpdater.Instance.PlayBtnClickSound();
-            // First tap shows Controls; the next restores Plot and returns to screens[0].
+            // First tap shows Controls; the next restores Plot and returns to the main screen.
             if (Plot.activeInHierarchy)
             {
                 Plot.SetActive(false);
@@ -30,7 +30,7 @@ public class HelpScreen : MonoBehaviour
             else
             {
                 Plot.SetActive(true); Controls.SetActive(false);
-                CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[0]);
+                CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.MainScreen]);
 
             }
         }

@@ -54,7 +54,7 @@ public class LevelScreen : MonoBehaviour
                 string ObjectHit = hit.collider.name;
                 if (ObjectHit == "Back")
                 {
-                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[0]);
+                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.MainScreen]);
                     CommonCoinsUpdater.Instance.PlayBtnClickSound();
                 }
                 else if (ObjectHit == "Sound-on")
@@ -103,9 +103,9 @@ public class LevelScreen : MonoBehaviour
                     }
                     else
                     {
-                        // Records the chosen area before moving to screens[2].
+                        // Records the chosen area before moving to the player selection screen.
                         Constants.Instance.AreaLoaded = LevelRequested;
-                        CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[2]);
+                        CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.PlayerSelectionScreen]);
                     }
                     
                 }
@@ -114,7 +114,7 @@ public class LevelScreen : MonoBehaviour
                     CommonCoinsUpdater.Instance.PlayBtnClickSound();
                     // The shop returns to this screen afterwards.
                     ShopScreenAndManager.PreviousScreenAndProperty = CameraMovement.currentScreenAndProperty;
-                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[4]);
+                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.ShopScreen]);
 
 
                 }

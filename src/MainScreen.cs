@@ -56,7 +56,7 @@ public class MainScreen : MonoBehaviour
                 {
                     CommonCoinsUpdater.Instance.PlayBtnClickSound();
                     ShopScreenAndManager.PreviousScreenAndProperty = CameraMovement.currentScreenAndProperty;
-                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[4]);
+                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.ShopScreen]);
 
 
                 }
@@ -80,14 +80,14 @@ public class MainScreen : MonoBehaviour
                 {
 
                     CommonCoinsUpdater.Instance.PlayBtnClickSound();
-                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[5]);
+                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.HelpScreen]);
                     
 
                 }
                 else
                 {
                     CommonCoinsUpdater.Instance.PlayBtnClickSound();
-                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[1]);
+                    CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.LevelScreen]);
                 }
             }
         }

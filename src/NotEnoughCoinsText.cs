@@ -66,7 +66,7 @@ public class NotEnoughCoinsText : MonoBehaviour {
 				else if (colName=="GoShop")
 				{
 					
-					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[4]);
+					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.ShopScreen]);
 					gameObject.SetActive(false);
 					CommonCoinsUpdater.Instance.PlayBtnClickSound();
 					isPlayer=false;

@@ -93,7 +93,7 @@ public class PauseController : MonoBehaviour {
 	        UniversalLinker.Instance.PlayBtnClickSound() ;
 	        Time.timeScale = 1f;
 	        PlayerController.relativeTimeFactor = 1f;
-			CameraMovement.PreSetScreen(0) ;
+			CameraMovement.PreSetScreen((int)CameraMovement.ScreenType.MainScreen) ;
 			LoadingScreen.LoadLevel("MainMenuScreen");
 			Constants.Instance.DestroyMapDelay() ;
 	    }
@@ -103,7 +103,7 @@ public class PauseController : MonoBehaviour {
 	        UniversalLinker.Instance.PlayBtnClickSound() ;
 	        Time.timeScale = 1f;
 	        PlayerController.relativeTimeFactor = 1f;
-			CameraMovement.PreSetScreen(1) ;
+			CameraMovement.PreSetScreen((int)CameraMovement.ScreenType.LevelScreen) ;
 			LoadingScreen.LoadLevel("MainMenuScreen");
 			Constants.Instance.DestroyMapDelay() ;
 	    }

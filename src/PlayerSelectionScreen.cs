@@ -144,7 +144,7 @@ public class PlayerSelectionScreen : MonoBehaviour {
 				else if (colName=="Back")
 				{
 					
-					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[1]);
+					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.LevelScreen]);
 					CommonCoinsUpdater.Instance.PlayBtnClickSound();
 				}
 				else if (colName=="Previous")
@@ -171,7 +171,7 @@ public class PlayerSelectionScreen : MonoBehaviour {
 						MaxMaterial.mainTexture=playerSelections[0].TextureOfPlayer;
 					}
 					
-					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[3]);
+					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.WeaponSelection]);
 					CommonCoinsUpdater.Instance.PlayBtnClickSound();
 					
 				}
@@ -181,7 +181,7 @@ public class PlayerSelectionScreen : MonoBehaviour {
 					// Saved before leaving, so the shop's Back button returns here.
 					ShopScreenAndManager.PreviousScreenAndProperty=CameraMovement.currentScreenAndProperty;
 					
-					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[4]);
+					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.ShopScreen]);
 					CommonCoinsUpdater.Instance.PlayBtnClickSound();
 					
 				}

@@ -118,7 +118,7 @@ public class WeaponSelectionScreen : MonoBehaviour {
 				else if (colName=="Back")
 				{
 					
-					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[2]);
+					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.PlayerSelectionScreen]);
 					CommonCoinsUpdater.Instance.PlayBtnClickSound();
 				}
 				else if (colName=="Play")
@@ -162,7 +162,7 @@ public class WeaponSelectionScreen : MonoBehaviour {
 				{
 					ShopScreenAndManager.PreviousScreenAndProperty=CameraMovement.currentScreenAndProperty;
 					
-					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[4]);
+					CameraMovement.Instance.SetTargetScreen(CameraMovement.Instance.screens[(int)CameraMovement.ScreenType.ShopScreen]);
 					CommonCoinsUpdater.Instance.PlayBtnClickSound();
 					
 				}
