@@ -52,9 +52,9 @@ public class CameraMovement : MonoBehaviour {
 		foreach(ScreenAndProperty a in screens)
 		{
 			MonoBehaviour m = a.AttachedScript;
-			// Casting to object compares references, so only the instance passed in stays enabled;
-			// a screen not in screens leaves every controller disabled.
-			if((object)a != (object)scr)
+			// Only the instance passed in stays enabled; a screen not in screens leaves every
+			// controller disabled.
+			if(a != scr)
 			{
 				EditorLogger.Log(m.gameObject.name);
 				m.enabled = false;

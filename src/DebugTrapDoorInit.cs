@@ -18,7 +18,7 @@ public class DebugTrapDoorInit : MonoBehaviour
 		if(Input.GetMouseButtonDown(0))
 		{
 			
-			Vector2 screenTouch = (Vector2)Input.mousePosition;
+			Vector2 screenTouch = Input.mousePosition;
 			RaycastHit hitInfo;
 			
 			// Only colliders within 100 units of the camera register a hit.

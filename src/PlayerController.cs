@@ -202,7 +202,7 @@ public class PlayerController : MonoBehaviour
 	Vector3 Mobile_Movement()
 	{
 		Vector3 forward_ = Vector3.zero ;
-		Vector3 temp = (Vector3)currentPlayerProperties.joyStick.GetMovementJoyStickMagnitude() ;
+		Vector3 temp = currentPlayerProperties.joyStick.GetMovementJoyStickMagnitude() ;
 		
 		forward_.z = temp.y;
 		forward_.x = temp.x;

@@ -8,7 +8,7 @@ public class ReloadDuringPhaserGunShoot : MonoBehaviour {
 	bool canPlayReloadAnimation ;
 	void Start () {
 		plrCntrl = GetComponent<PlayerController>() ;
-		anim = ((Transform)transform.parent).animation;
+		anim = transform.parent.animation;
 	}
 
 
@@ -20,7 +20,7 @@ public class ReloadDuringPhaserGunShoot : MonoBehaviour {
 		ReloadingText.SetActive(true);
 		canPlayReloadAnimation = false;
 		if(!anim){
-			anim = ((Transform)transform.parent).animation;
+			anim = transform.parent.animation;
 		}
 		anim.Stop() ;
 		Invoke("ToggleCanPlayReloadAnimation" , 0.7f/PlayerController.relativeTimeFactor);
@@ -50,7 +50,7 @@ public class ReloadDuringPhaserGunShoot : MonoBehaviour {
 	/// text.
 	/// </summary>
 	void EnablePlayer() {
-		((Behaviour)plrCntrl).enabled = true ;
+		plrCntrl.enabled = true ;
 		enabled = false ;
 	}
 	void Update () {

@@ -224,7 +224,7 @@ public class TheJoyStick : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
-			Vector2 pos = (Vector2)Input.mousePosition ;
+			Vector2 pos = Input.mousePosition ;
 			if(pos.x > Movement_BG.pixelInsets.width/2)
 			{
 				movementJoyStickProccessor.ShowAndInitJoyStickAtPositon(pos) ;
@@ -236,7 +236,7 @@ public class TheJoyStick : MonoBehaviour
 		}
 		else if(Input.GetMouseButton(0))
 		{
-			Vector2 pos = (Vector2)Input.mousePosition ;
+			Vector2 pos = Input.mousePosition ;
 			movementJoyStickProccessor.ConstrainJoyStickMovement(pos) ;
 		}
 	}

@@ -229,7 +229,7 @@ public class WeaponsData
         }
         else
         {
-            Prefs.SetInt(key,(int) DefaultValue);
+            Prefs.SetInt(key, DefaultValue);
             Prefs.Save();
         }
         return false;
