@@ -46,8 +46,8 @@ public class Coins
         // 1,000,000 prints in full.
         if (TotalCoins > 1000000)
         {
-            float Filler = (TotalCoins / 1000000f);
-            TextToReturn = ((int)Filler) + " m +";
+            float Millions = (TotalCoins / 1000000f);
+            TextToReturn = ((int)Millions) + " m +";
         }
         else
         {

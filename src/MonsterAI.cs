@@ -688,9 +688,9 @@ public class CurveExtended
     /// </summary>
     public float EvaluteDifferentiation(float time)
     {
-        float valFcuvre = Evalute(time);
-        if (valFcuvre == 0) return 0.0f;
-        float df = (b * b / (2 * valFcuvre)) * (1 - ((2 * time) / (a * a)));
+        float curveValue = Evalute(time);
+        if (curveValue == 0) return 0.0f;
+        float df = (b * b / (2 * curveValue)) * (1 - ((2 * time) / (a * a)));
         return df;
     }
 }

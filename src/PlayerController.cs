@@ -291,18 +291,17 @@ public class PlayerController : MonoBehaviour
 	void GroundAttackMovement()
 	{
 		groundAttackTimeTaken += Time.deltaTime*relativeTimeFactor ;
-		float timeTaken = groundAttackTimeTaken ;
 		
-		float fallTimeFactor = timeTaken/groundAttackFallTime ;
-		float val = 0.5f;
-		float la = MonsterAIParametersAndCommunication.SpeedOffCuvre1.Evalute(fallTimeFactor)*15f ;
+		float fallTimeFactor = groundAttackTimeTaken/groundAttackFallTime ;
+		float peak = 0.5f;
+		float fallFactor = MonsterAIParametersAndCommunication.SpeedOffCuvre1.Evalute(fallTimeFactor)*15f ;
 		if(fallTimeFactor > 0.5f){
-			val = -val;
+			peak = -peak;
 		}
-		val *= la ;
+		peak *= fallFactor ;
 
 		
-		groundAttackDirection.y = val;
+		groundAttackDirection.y = peak;
 		mainObjHdl.characterControllerLink.Move(groundAttackDirection*Time.deltaTime*relativeTimeFactor*groundAttackSpeed) ;
 		if(mainObjHdl.characterControllerLink.isGrounded)
 		{

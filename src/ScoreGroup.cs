@@ -30,10 +30,10 @@ public class ScoreGroup
     public bool SaveIfHighScore(int Score)
     {
         string KeyMade = area.ToString() + "_" + ScoreKey;
-        int FatMaHighestScoreIsPuraLoad;
-        if (Prefs.GetInt(KeyMade, out FatMaHighestScoreIsPuraLoad))
+        int StoredScore;
+        if (Prefs.GetInt(KeyMade, out StoredScore))
         {
-            if (FatMaHighestScoreIsPuraLoad < Score)
+            if (StoredScore < Score)
             {
                 HighestScore = Score;
                 Prefs.SetInt(KeyMade, Score);
@@ -53,10 +53,10 @@ public class ScoreGroup
     public int GetScore()
     {
         string KeyMade = area.ToString() + "_" + ScoreKey;
-        int FatMaHighestScoreIsPuraLoad;
-        if (Prefs.GetInt(KeyMade, out FatMaHighestScoreIsPuraLoad))
+        int StoredScore;
+        if (Prefs.GetInt(KeyMade, out StoredScore))
         {
-            return FatMaHighestScoreIsPuraLoad;
+            return StoredScore;
         }
         return 0;
     }
@@ -72,8 +72,8 @@ public class ScoreGroup
             string Code = "Area" + i;
             // The names built here must match the AreaCode members, Area1 to Area7.
             AreaCode actualCode = (AreaCode)Enum.Parse(typeof(AreaCode), Code);
-            ScoreGroup GroupOfTheYear = new ScoreGroup(actualCode);
-            Total += GroupOfTheYear.HighestScore;
+            ScoreGroup AreaScore = new ScoreGroup(actualCode);
+            Total += AreaScore.HighestScore;
         }
         return Total;
     }

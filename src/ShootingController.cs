@@ -102,9 +102,9 @@ public class ShootingController : MonoBehaviour
             // the listed animations and shorten scaled delays.
             PlayerController.relativeTimeFactor = (1f / TimeToUse);
 
-            Animation enemyAnimations = plrCntrl.mainObjHdl.animtionLink;
+            Animation playerAnimations = plrCntrl.mainObjHdl.animtionLink;
 
-            foreach (AnimationState anim in enemyAnimations)
+            foreach (AnimationState anim in playerAnimations)
             {
                 anim.speed = PlayerController.relativeTimeFactor;
             }
@@ -122,9 +122,9 @@ public class ShootingController : MonoBehaviour
         TimeScaleEventManager.instance.SetTimeScale(TimeToUse);
         PlayerController.relativeTimeFactor = (1f / TimeToUse);
 
-        Animation enemyAnimations = plrCntrl.mainObjHdl.animtionLink;
+        Animation playerAnimations = plrCntrl.mainObjHdl.animtionLink;
 
-        foreach (AnimationState anim in enemyAnimations)
+        foreach (AnimationState anim in playerAnimations)
         {
             anim.speed = PlayerController.relativeTimeFactor;
         }

@@ -22,7 +22,7 @@ public class SkinnedMeshCombiner : MonoBehaviour {
         foreach (SkinnedMeshRenderer smr in smrs)
             subMeshCount += smr.sharedMesh.subMeshCount;
         int[] UVStartIndices = new int[subMeshCount];
-        int UVStartIndex = 0;
+        int boneOffset = 0;
         for (int i = 0; i < smrs.Length; i++)
         {
             SkinnedMeshRenderer smr = smrs[i];
@@ -32,15 +32,15 @@ public class SkinnedMeshCombiner : MonoBehaviour {
             {
                 BoneWeight updatedBoneWeight = bw;
                 // The weights index must be translated too, as all bones will end up in the same array after combination
-                updatedBoneWeight.boneIndex0 += UVStartIndex;
-                updatedBoneWeight.boneIndex1 += UVStartIndex;
-                updatedBoneWeight.boneIndex2 += UVStartIndex;
-                updatedBoneWeight.boneIndex3 += UVStartIndex;
+                updatedBoneWeight.boneIndex0 += boneOffset;
+                updatedBoneWeight.boneIndex1 += boneOffset;
+                updatedBoneWeight.boneIndex2 += boneOffset;
+                updatedBoneWeight.boneIndex3 += boneOffset;
                 weights.Add(updatedBoneWeight);
             }
             // Must come after the weights loop, so the current mesh's own indices are not offset
             // by its own bones.
-            UVStartIndex += smr.bones.Length;
+            boneOffset += smr.bones.Length;
             // Collect bones
             foreach (Transform t in smr.bones)
             {

@@ -43,10 +43,10 @@ public class Test : MonoBehaviour
 				print("String Tampered");
 			}
 
-			int Intger;
-			if(Prefs.GetInt("IntKey",out Intger)) 
+			int IntData;
+			if(Prefs.GetInt("IntKey",out IntData)) 
 			{
-				print("Int : " + Intger);
+				print("Int : " + IntData);
 			}else
 			{
 				 print("Int Tampered");

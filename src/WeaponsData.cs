@@ -62,8 +62,8 @@ public class WeaponsData
     }
     public void Buy(WeaponTypeForMenu wtype)
     {
-        int CoinsToReturn = ((int)wtype);
-        Constants.Instance.coinsData.TotalCoins -= CoinsToReturn;
+        int Price = ((int)wtype);
+        Constants.Instance.coinsData.TotalCoins -= Price;
         Constants.Instance.coinsData.SaveCoinsData();
 
         string Key = WeaponsTypeToKey(wtype);
