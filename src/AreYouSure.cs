@@ -21,12 +21,9 @@ public class AreYouSure : MonoBehaviour
 
             message += weaponBuying.ToString() + " Gun\n";
 
-            string financeMessage = message;
-
-
             // The weapon's enum value is its coin price, e.g. LASER shows "for 4000 coins".
-            financeMessage += "for " + (int)weaponBuying + " coins";
-            messageText.text += financeMessage;
+            message += "for " + (int)weaponBuying + " coins";
+            messageText.text += message;
         }
         else if (ShopScreenAndManager.currentlyBuying == ShopScreenAndManager.ProductType.Levels)
         {

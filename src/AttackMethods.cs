@@ -65,8 +65,7 @@ public class AttackMethods : MonoBehaviour {
 		if(Random.Range(0, 100) == 0) {
 			Vector3 rand = new Vector3(Random.Range(-1f, 1f), 0f, Random.Range(-1f, 1f));
 			Vector3 dest = myTransform.position + rand * 100f;
-			Vector3 lookAt = dest;
-			myTransform.LookAt(lookAt);
+			myTransform.LookAt(dest);
 			monsterAI.JumpTo = dest;
 			monsterAI.ActivateJumpOnPlayer(true);
 			return true;

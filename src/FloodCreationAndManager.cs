@@ -40,7 +40,7 @@ public class FloodCreationAndManager : MonoBehaviour {
                 // 0, and the vertical one becomes -5 or 0.
                 Vector3 Pos = CreationPoint.position + new Vector3(Random.Range(-1, 1), Random.Range(-1, 1) * 5 ,Random.Range(-1, 1));
 
-                int randomValue = 5;
+                int randomValue;
                 // Picks a monster type from 3 to 9, rerolling until it is not 8.
                 do
                 {

@@ -217,11 +217,10 @@ public class MonsterAI : MonoBehaviour
 
         // Gravity from PlayerGravity plus a forward push of 3.5 units per second, applied as a
         // single Move call.
-        Vector3 finalVelocity = Vector3.zero;
         float thrust = 3.5f;
 
         bool grounded = charcCntrl.isGrounded;
-        finalVelocity = plrGravity.Simulate(grounded);
+        Vector3 finalVelocity = plrGravity.Simulate(grounded);
         if (isAgentActive)
         {
             if (!animation.IsPlaying("move"))
@@ -293,8 +292,7 @@ public class MonsterAI : MonoBehaviour
         // The direction is not normalized, so the target lies up to about 141 units away. Only its
         // direction matters, because the jump normalizes it.
         Vector3 jumpTo = myTransform.position + direction * 100;
-        Vector3 tempJumpToNew = jumpTo;
-        myTransform.LookAt(tempJumpToNew);
+        myTransform.LookAt(jumpTo);
         JumpTo = jumpTo;
         if (instant)
         {

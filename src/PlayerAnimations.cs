@@ -97,9 +97,7 @@ public class PlayerAnimations
 	/// </summary>
 	public void AnimationControllerRun(bool isShooting)
 	{
-		Vector3 vec = Vector3.zero ;
-		
-		vec = PlayerController.LocalDirectionOfMotion ;
+		Vector3 vec = PlayerController.LocalDirectionOfMotion ;
 		PlayerController.shouldSaveAndRevertSpline = true;
 		if(vec.x == 0 && vec.z == 0)
 		{

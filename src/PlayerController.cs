@@ -62,9 +62,7 @@ public class PlayerController : MonoBehaviour
 		}
 		else
 		{
-			bool isShooting = false ;
-			
-			isShooting = currentPlayerProperties.joyStick.GetShooting();
+			bool isShooting = currentPlayerProperties.joyStick.GetShooting();
 			
 			if(isShooting)
 			{
@@ -91,11 +89,9 @@ public class PlayerController : MonoBehaviour
 	
 	void Movement(bool isShooting)
 	{
-		Vector3 movement = Vector3.zero ;
-		
 		bool isGrounded = mainObjHdl.characterControllerLink.isGrounded ;
 		
-		movement = SimulatePlayerGravity(isGrounded);
+		Vector3 movement = SimulatePlayerGravity(isGrounded);
 		
 		// Joystick direction times speed times frame time; full tilt at RunSpeed 20 with dt 0.02
 		// moves 0.4 units.
@@ -167,9 +163,7 @@ public class PlayerController : MonoBehaviour
 	
 	Vector3 Move()
 	{
-		Vector3 forward = Mobile_Movement() ;
-		
-		return forward;
+		return Mobile_Movement() ;
 	}
 	
 	
@@ -218,8 +212,7 @@ public class PlayerController : MonoBehaviour
 		
 		float _x = Input.GetAxis("Mouse X") * currentPlayerProperties.SpeedOfMouseMovement.x ;
 		
-		Vector2 returnVal = new Vector2(_x,_y) ;
-		return returnVal ;
+		return new Vector2(_x,_y) ;
 	}
 	
 	
