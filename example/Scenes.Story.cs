@@ -62,7 +62,7 @@ public static partial class Scenes
     {
         Cam("Main Camera", null, new Vector3(0, 1, -10));
 
-        // C1 effects
+        // Effects
         Add<AlphaAnimate>("AlphaAnimate", Vector3.zero).MyMaterial = Mat("Alpha");
         Rend<MeshRenderer>("OffsetAnimation", new Vector3(-4, 0, 0)).gameObject.AddComponent<OffsetAnimation>();
         Rend<MeshRenderer>("RotationAnimation", new Vector3(-2, 0, 0)).gameObject.AddComponent<RotationAnimation>().y = true;
@@ -84,7 +84,7 @@ public static partial class Scenes
         Add<ParticleSystem>("Sparks", Vector3.zero, explosion.transform).gameObject.AddComponent<CFX_AutoDestructShuriken>();
         Add<MuzzelFlashReposition>("MuzzleFlash", Vector3.zero).skinMeshRenderer = Rend<SkinnedMeshRenderer>("Gun", new Vector3(3, 2, 0));
 
-        // C2 visibility and physics savers
+        // Visibility and physics savers
         Rend<MeshRenderer>("Receiver", new Vector3(-2, 2, 0)).gameObject.AddComponent<Receiver>();
         Add<Executer>("Executer", Vector3.zero);
         GameObject far = Box("FarBody", null, new Vector3(0, 0, 30), Vector3.one);
@@ -92,11 +92,11 @@ public static partial class Scenes
         far.AddComponent<PhysicsOptimization>();
         Add<StaticBatchAtRunTime>("StaticRoot", Vector3.zero);
 
-        // C3 screen fit
+        // Screen fit
         Cam("WideCamera", null, new Vector3(0, 1, -10), "Untagged").gameObject.AddComponent<CameraAspectChanger>().aspect = 1.5f;
         Add<RespositionButtonByScreen>("Button", new Vector3(6, 0, 0));
 
-        // C4 textures
+        // Textures
         TextureLoader loader = Rend<MeshRenderer>("CharacterSkin", Vector3.zero).gameObject.AddComponent<TextureLoader>();
         for (int i = 0; i < 4; i++) loader.CharacterTextures[i] = Tex("Skin" + i);
         MonstersTexturesHolder holder = Add<MonstersTexturesHolder>("MonsterTextures", Vector3.zero);
@@ -109,7 +109,7 @@ public static partial class Scenes
         Skin("Body", character, Obj("Spine", character).transform);
         Skin("Head", character, Obj("Neck", character, Vector3.up).transform).sharedMaterial.mainTexture = null;
 
-        // C5 level tools
+        // Level tools
         Rend<MeshRenderer>("Crate", new Vector3(0, -30, 0)).gameObject.AddComponent<LevelObjectData>().ID = "Crate";
         Add<Level2String>("Level", Vector3.zero).LevelData = "Crate$1,0,5$0,90,0$2,2,2$1$0.5,0.5,0,0\nCrate$-3,0,5$0,0,0$1,1,1$-1$0,0,0,0\n";
         Transform colliders = Add<GetColliderList>("Colliders", new Vector3(0, -20, 0)).transform;
@@ -117,7 +117,7 @@ public static partial class Scenes
         Box("Part1", colliders, Vector3.zero, Vector3.one);
         Box("Part2", Obj("Mid", colliders).transform, Vector3.right * 2, Vector3.one);
 
-        // C6 trials: a first run writes the encrypted values, later runs read them back.
+        // Trials: a first run writes the encrypted values, later runs read them back.
         Add<Test>("Test", Vector3.zero).Fetch = PlayerPrefs.HasKey("StringKey");
         Add<LineRenderer>("ReflectionPath", new Vector3(0, 50, 0)).gameObject.AddComponent<LightLikeReflectionPath>();
         Box("WallA", null, new Vector3(4, 50, 0), new Vector3(1, 2, 40));

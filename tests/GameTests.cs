@@ -1,4 +1,4 @@
-// The game scene's jobs (G1-G12) and its rules: scores, pools, monster damage.
+// The game scene's jobs and its rules: scores, pools, monster damage.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -77,7 +77,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G1_LevelStartBuildsTheChosenAreaOnceAndKeepsIt()
+    public void LevelStartBuildsTheChosenAreaOnceAndKeepsIt()
     {
         MenuScreenGUI.isRedirectedFromMainScreen = true;
         MenuScreenGUI.plrType = MonsterAIParametersAndCommunication.PlayerType.MALE;
@@ -107,7 +107,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G2_FloodSendsMonstersWhileTheShipIsParked()
+    public void FloodSendsMonstersWhileTheShipIsParked()
     {
         Level(0.5f);
         SpaceShipMovement ship = (SpaceShipMovement)UnityEngine.Object.FindObjectOfType(typeof(SpaceShipMovement));
@@ -142,7 +142,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G3_StickMovesAndSwipeAims()
+    public void StickMovesAndSwipeAims()
     {
         Level(3.5f);
         ClipSpy spy = Player.gameObject.AddComponent<ClipSpy>();
@@ -193,7 +193,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G4_ShotsHitTheBarrelTheWallAndTheMonster()
+    public void ShotsHitTheBarrelTheWallAndTheMonster()
     {
         QuietLevel();
         // The barrel straight ahead of the player's first place, in view from the frame the area was built.
@@ -227,7 +227,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G5_DeadMonstersScoreAndGoBackToTheirPool()
+    public void DeadMonstersScoreAndGoBackToTheirPool()
     {
         QuietLevel();
         MonsterAI shot = Monster(Kind.ALIEN_05, -5, 10), blasted = Monster(Kind.ALIEN_06, 5, 10);
@@ -253,7 +253,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G6_ChangeWeaponCyclesTheUnlockedGuns()
+    public void ChangeWeaponCyclesTheUnlockedGuns()
     {
         Start("MainGameScene");
         Constants.Instance.coinsData.AddCoins(20000);
@@ -292,7 +292,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G7_GravitonPulseSlamsTheMonstersItTouches()
+    public void GravitonPulseSlamsTheMonstersItTouches()
     {
         QuietLevel();
         MonsterAI m = Monster(Kind.ALIEN_07, 0, 5);
@@ -313,7 +313,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G8_TimeWarpSlowsTheWorldNotThePlayer()
+    public void TimeWarpSlowsTheWorldNotThePlayer()
     {
         Level(3.5f);
         Host.Tap("TimeWrap");
@@ -358,7 +358,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G9_MonstersShootAndSlamKnocksThePlayerDown()
+    public void MonstersShootAndSlamKnocksThePlayerDown()
     {
         QuietLevel();
         MonsterAI shooter = Monster(Kind.ALIEN_03, 0, 15);
@@ -378,7 +378,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G10_PlayerDiesAndTheAreaBestScoreIsSaved()
+    public void PlayerDiesAndTheAreaBestScoreIsSaved()
     {
         QuietLevel();
         MonsterAI m = Monster(Kind.ALIEN_03, 5, 5);
@@ -409,7 +409,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G11_PauseStopsTimeAndItsButtonsWork()
+    public void PauseStopsTimeAndItsButtonsWork()
     {
         Level(3.5f);
         Constants.Instance.coinsData.TotalCoins = 1234;
@@ -455,7 +455,7 @@ public class GameTests : GameTest
     }
 
     [Fact]
-    public void G12_TimeScaleListenersAndOverlayFollowTheScale()
+    public void TimeScaleListenersAndOverlayFollowTheScale()
     {
         Level(3.5f);
         AudioSource music = Find<AudioSource>("Music"), gun = Find<AudioSource>("BulletSpawnDirection");

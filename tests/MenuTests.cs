@@ -1,4 +1,4 @@
-// The menu's jobs (M1-M11), the loading screen (L1), and the rules of Coins and WeaponsData.
+// The menu's jobs, the loading screen, and the rules of Coins and WeaponsData.
 using System.Linq;
 using EncryptedPlayerPrefs;
 using UnityEngine;

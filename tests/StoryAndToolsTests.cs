@@ -1,4 +1,4 @@
-// Story (S1), effect and tool components of the Tools scene (C1-C6) and saved data (C7).
+// Story, effect and tool components of the Tools scene, and saved data.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
